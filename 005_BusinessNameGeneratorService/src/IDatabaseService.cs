@@ -1,0 +1,9 @@
+using SQLite;
+
+namespace BusinessNameGenerator.Service
+{
+    public interface IDatabaseService
+    {
+        SQLiteAsyncConnection Connection { get; }
+    }
+}
