@@ -30,8 +30,13 @@ namespace BusinessNameGenerator.Model
         PaymentInvalid,
         ServiceUnavailable,
         AlreadyOwned,
-        GeneralError
-
+        GeneralError,
+        ItemUnavailable,
+        UnknownInApp,
+        FeatureNotSupported,
+        WaitingForPayment,
+        DeveloperError,
+        UnexpectedError
     }
 
     /// <summary>

@@ -77,7 +77,7 @@ namespace BusinessNameGenerator.Service
                 var isConnected = await billing.ConnectAsync(true);
                 if (!isConnected)
                 {
-                    return PurchaseResult.RestoreFailed;
+                    return PurchaseResult.BillingUnavailable;
                 }
 
                 var purchase = await billing.PurchaseAsync(productId, ItemType.InAppPurchase);
@@ -98,7 +98,7 @@ namespace BusinessNameGenerator.Service
                         }
                     }
 
-                    return isFinalized ? PurchaseResult.Succeeded : PurchaseResult.SomeError;
+                    return isFinalized ? PurchaseResult.Purchased : PurchaseResult.GeneralError;
                 }
             }
             catch (InAppBillingPurchaseException pEx)
@@ -110,25 +110,28 @@ namespace BusinessNameGenerator.Service
                         return PurchaseResult.AppStoreUnavailable;
 
                     case PurchaseError.InvalidOfferedPriceForProduct:
-                        return PurchaseResult.InvalidOfferedPriceForProduct;
+                        return PurchaseResult.PaymentInvalid;
 
                     case PurchaseError.InvalidProduct:
-                        return PurchaseResult.InvalidProduct;
+                        return PurchaseResult.ItemUnavailable;
 
                     case PurchaseError.UserCancelled:
-                        return PurchaseResult.UserCancelledPurchase;
+                        return PurchaseResult.UserCancelled;
 
                     case PurchaseError.ConsumerHasNoAccess:
-                        return PurchaseResult.ConsumerHasNoAccess;
+                        return PurchaseResult.PaymentNotAllowed;
 
                     case PurchaseError.RestoreFailed:
-                        return PurchaseResult.RestoreFailed;
+                        return PurchaseResult.BillingUnavailable;
 
                     case PurchaseError.RestoreCanceled:
-                        return PurchaseResult.RestoreCanceled;
+                        return PurchaseResult.UserCancelled;
+
+                    case PurchaseError.AlreadyOwned:
+                        return PurchaseResult.AlreadyOwned;
 
                     default:
-                        return PurchaseResult.SomeError;
+                        return PurchaseResult.GeneralError;
                 }
             }
             catch (Exception ex)
@@ -140,7 +143,7 @@ namespace BusinessNameGenerator.Service
                 await billing.DisconnectAsync();
             }
 
-            return PurchaseResult.SomeError;
+            return PurchaseResult.GeneralError;
         }
     }
 }

@@ -108,7 +108,7 @@ public class BusinessGeneratorSettingsViewModel : BaseViewModel
                 _lengthButtons = new()
                 {
                     new KeywordButtonModel(GetTranslation(LanguageKey.category_short), GetTranslation(LanguageKey.category_desc_small), ButtonAction.SettingsShort, (int)Length.Small, false),
-                    new KeywordButtonModel(GetTranslation(LanguageKey.medium), GetTranslation(LanguageKey.category_desc_medium), ButtonAction.SettingsMedium, (int)Length.Medium, true),
+                    new KeywordButtonModel(GetTranslation(LanguageKey.Medium), GetTranslation(LanguageKey.category_desc_medium), ButtonAction.SettingsMedium, (int)Length.Medium, true),
                     new KeywordButtonModel(GetTranslation(LanguageKey.category_long), GetTranslation(LanguageKey.category_desc_big), ButtonAction.SettingsLong, (int)Length.Long, false)
                 };
             }

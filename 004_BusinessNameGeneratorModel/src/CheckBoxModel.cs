@@ -1,6 +1,6 @@
 using MvvmCross.ViewModels;
 
-namespace BusinessNameGenerator.Core.Models
+namespace BusinessNameGenerator.Model
 {
     /// <summary>
     /// A labelled checkbox. EnumValue holds an enum as an int.

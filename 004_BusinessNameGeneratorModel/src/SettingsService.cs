@@ -1,11 +1,10 @@
-using BusinessNameGenerator.Core.Models;
 using Newtonsoft.Json;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using System;
 using System.Collections.Generic;
 
-namespace BusinessNameGenerator.Core
+namespace BusinessNameGenerator.Model
 {
     /// <summary>
     /// Each key is a fixed GUID string. Changing one orphans the value already stored under the old
@@ -71,7 +70,7 @@ namespace BusinessNameGenerator.Core
             {
                 // With nothing stored, this returns the JSON of an empty list ("[]"), so
                 // deserialising the result always yields a list rather than null.
-                return AppSettings.GetValueOrDefault(FAVORITE, JsonConvert.SerializeObject(new List<ResultModel>()));
+                return AppSettings.GetValueOrDefault(FAVORITE, JsonConvert.SerializeObject(new List<OldResultModel>()));
             }
             set
             {
@@ -150,6 +149,148 @@ namespace BusinessNameGenerator.Core
             set
             {
                 AppSettings.AddOrUpdateValue(DEFAULT_LANGUAGE, value);
+            }
+        }
+
+        static readonly string IS_PRO = "5b0d2f8e-3c1a-4e7b-9f62-8d4a1c7e0b35";
+
+        public static bool IsPro
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(IS_PRO, false);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(IS_PRO, value);
+            }
+        }
+
+        static readonly string IS_PURCHASE_VALIDATED = "c3e8a5d1-7b24-4f09-a6de-2f91b8c04e73";
+
+        public static bool IsPurchaseValidated
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(IS_PURCHASE_VALIDATED, false);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(IS_PURCHASE_VALIDATED, value);
+            }
+        }
+
+        static readonly string REFUNDED_ORDERS = "9a71f4c2-0e6b-4d38-b5a9-61c2e7d83f10";
+
+        public static List<string> RefundedOrders
+        {
+            get
+            {
+                // Stored as the JSON of the order ids; nothing stored means no refunds.
+                return JsonConvert.DeserializeObject<List<string>>(AppSettings.GetValueOrDefault(REFUNDED_ORDERS, "[]"));
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(REFUNDED_ORDERS, JsonConvert.SerializeObject(value));
+            }
+        }
+
+        static readonly string APP_RUN_COUNT = "e04b96d7-2f5c-4a81-8c3e-b7d15a9f6c22";
+
+        public static int AppRunCount
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(APP_RUN_COUNT, 0);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(APP_RUN_COUNT, value);
+            }
+        }
+
+        static readonly string SELECTED_SORT_TYPE = "71d3c8b5-a94e-4f26-8b07-3e5f2c9a1d64";
+
+        public static SortType SelectedSortType
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(SELECTED_SORT_TYPE, SortType.DateDesc);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(SELECTED_SORT_TYPE, value);
+            }
+        }
+
+        static readonly string DEFAULT_TEXT_SIZE = "2f6a9e13-5d87-4c0b-91e4-a8c3d7b25f90";
+
+        public static float DefaultTextSize
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(DEFAULT_TEXT_SIZE, 32f);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(DEFAULT_TEXT_SIZE, value);
+            }
+        }
+
+        static readonly string MIN_TEXT_SIZE = "b86e2d4a-1f39-4e75-a0c8-5d9b3e7f1a26";
+
+        public static float MinTextSize
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(MIN_TEXT_SIZE, 12f);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(MIN_TEXT_SIZE, value);
+            }
+        }
+
+        static readonly string MAX_TEXT_SIZE = "4d1c7a95-e2b8-4f63-9a0d-c6e8f3b52d17";
+
+        public static float MaxTextSize
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(MAX_TEXT_SIZE, 72f);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(MAX_TEXT_SIZE, value);
+            }
+        }
+
+        static readonly string NPA = "f2a85c3e-6b1d-4907-8e4f-1c7d9b3a6e58";
+
+        public static string Npa
+        {
+            get
+            {
+                // "1" asks for non-personalised ads until consent says otherwise.
+                return AppSettings.GetValueOrDefault(NPA, "1");
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(NPA, value);
+            }
+        }
+
+        static readonly string IS_CONSENT_GRANTED = "83e6b1f9-4c2a-4d75-b0e3-9a5f7c1d2e84";
+
+        public static bool IsConsentGranted
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(IS_CONSENT_GRANTED, false);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(IS_CONSENT_GRANTED, value);
             }
         }
     }

@@ -1,6 +1,6 @@
 using MvvmCross.ViewModels;
 
-namespace BusinessNameGenerator.Core.Models
+namespace BusinessNameGenerator.Model
 {
     /// <summary>
     /// A radio option. IsSelected raises change notifications so the view can update its selection.

@@ -1,0 +1,45 @@
+// Replacement for MvvmCross's target-binding base classes (no binding engine runs here).
+namespace MvvmCross.Binding
+{
+    public enum MvxBindingMode
+    {
+        Default,
+        TwoWay,
+        OneWay,
+        OneTime,
+        OneWayToSource
+    }
+}
+
+namespace MvvmCross.Binding.Bindings.Target
+{
+    public abstract class MvxTargetBinding<TTarget, TValue> : IDisposable where TTarget : class
+    {
+        protected MvxTargetBinding(TTarget target)
+        {
+            Target = target;
+        }
+
+        protected TTarget Target { get; }
+
+        public virtual MvvmCross.Binding.MvxBindingMode DefaultMode => MvvmCross.Binding.MvxBindingMode.OneWay;
+
+        public Type TargetValueType => typeof(TValue);
+
+        public void SetValue(object value) => SetValue((TValue)value);
+
+        protected abstract void SetValue(TValue value);
+
+        public void Dispose() => Dispose(true);
+
+        protected virtual void Dispose(bool isDisposing) { }
+    }
+}
+
+namespace MvvmCross.Binding.BindingContext
+{
+    public class MvxTaskBasedBindingContext : IDisposable
+    {
+        public void Dispose() { }
+    }
+}
