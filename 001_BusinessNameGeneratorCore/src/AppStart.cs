@@ -1,4 +1,5 @@
 using BusinessNameGenerator.Core.ViewModels;
+using BusinessNameGenerator.Model;
 using MvvmCross.ViewModels;
 using System.Threading.Tasks;
 using MvvmCross.Navigation;

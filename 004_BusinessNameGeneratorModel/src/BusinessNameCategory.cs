@@ -33,7 +33,30 @@ namespace BusinessNameGenerator.Model
         Repair,
         Security,
         Tourism,
-        Transport
+        Transport,
+        Any,
+        Accessories,
+        Books,
+        Clothing,
+        Fashion,
+        FinanceMoney,
+        FoodBeverage,
+        Football,
+        Health,
+        Household,
+        Outdoor,
+        Retail,
+        Sports,
+        Tv,
+        Telephone,
+        Tattoo,
+        Tools,
+        Travel,
+        Vacation,
+        Weapons,
+        Toys,
+        Video,
+        Technology
     }
 
     /// <summary>

@@ -59,6 +59,26 @@ namespace BusinessNameGenerator.Model
     }
 
     /// <summary>
+    /// The sender is the FavoriteModel to open in the editor.
+    /// </summary>
+    public class EditFavoriteItemMessage : MvxMessage
+    {
+        public EditFavoriteItemMessage(object sender) : base(sender)
+        {
+        }
+    }
+
+    public class UpdateBackgroundColorMessage : MvxMessage
+    {
+        public ValueModel Value { get; }
+
+        public UpdateBackgroundColorMessage(object sender, ValueModel value) : base(sender)
+        {
+            Value = value;
+        }
+    }
+
+    /// <summary>
     /// The sender is the TextValueModel to delete.
     /// </summary>
     public class DeleteValueMessage : MvxMessage

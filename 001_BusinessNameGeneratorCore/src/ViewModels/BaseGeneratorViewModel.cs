@@ -48,19 +48,19 @@ namespace BusinessNameGenerator.Core.ViewModels
                 // so repeated calls grow the list rather than replacing it.
                 for (int i = 0; i < 30; i++)
                 {
-                    // Style.NONE means a mixed batch: the style is drawn again for every one of
+                    // Style.Auto means a mixed batch: the style is drawn again for every one of
                     // the 30 names, not once per batch.
-                    var selectedStyle = Style == Style.NONE ? BusinessNameGenerator.Model.Helper.GetRandomStyle(random) : Style;
+                    var selectedStyle = Style == Style.Auto ? BusinessNameGenerator.Model.Helper.GetRandomStyle(random) : Style;
 
                     switch (selectedStyle)
                     {
-                        case Style.BRANDABLE:
+                        case Style.Brandable:
                             AddBrandableResult(ref results);
                             break;
-                        case Style.COMPOUND_WORDS:
+                        case Style.CompoundWords:
                             AddCompoundWordsResult(ref results);
                             break;
-                        case Style.EVOCATIVE:
+                        case Style.Evocative:
                             AddEvocativeResult(ref results);
                             break;
                     }
@@ -99,8 +99,8 @@ namespace BusinessNameGenerator.Core.ViewModels
         {
             return wordType switch
             {
-                WordType.NOUN => keywordModel.Nouns.OrderBy(x => Guid.NewGuid()).FirstOrDefault(),
-                WordType.VERB => keywordModel.Verbs.OrderBy(x => Guid.NewGuid()).FirstOrDefault(),
+                WordType.Noun => keywordModel.Nouns.OrderBy(x => Guid.NewGuid()).FirstOrDefault(),
+                WordType.Verb => keywordModel.Verbs.OrderBy(x => Guid.NewGuid()).FirstOrDefault(),
                 _ => keywordModel.Adjectives.OrderBy(x => Guid.NewGuid()).FirstOrDefault(),
             };
         }
@@ -123,85 +123,85 @@ namespace BusinessNameGenerator.Core.ViewModels
             // nothing set it before.
             switch (Category)
             {
-                case BusinessNameCategory.ADVERTISING:
+                case BusinessNameCategory.Advertising:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_advertising"));
                     break;
-                case BusinessNameCategory.AGRITOURISM:
+                case BusinessNameCategory.Agritourism:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_agritourism"));
                     break;
-                case BusinessNameCategory.ART:
+                case BusinessNameCategory.Art:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_art"));
                     break;
-                case BusinessNameCategory.BUSINESS:
+                case BusinessNameCategory.Business:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_business"));
                     break;
-                case BusinessNameCategory.CARE:
+                case BusinessNameCategory.Care:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_care"));
                     break;
-                case BusinessNameCategory.CATERING:
+                case BusinessNameCategory.Catering:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_catering"));
                     break;
-                case BusinessNameCategory.CLOTHES:
+                case BusinessNameCategory.Clothes:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_clothes"));
                     break;
-                case BusinessNameCategory.CONSTRUCTION:
+                case BusinessNameCategory.Construction:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_construction"));
                     break;
-                case BusinessNameCategory.COSMETICS:
+                case BusinessNameCategory.Cosmetics:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_cosmetics"));
                     break;
-                case BusinessNameCategory.CYBER_SECURITY:
+                case BusinessNameCategory.CyberSecurity:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_cyber_security"));
                     break;
-                case BusinessNameCategory.E_COMMERCE:
+                case BusinessNameCategory.Ecommerce:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_ecommerce"));
                     break;
-                case BusinessNameCategory.EDUCATION:
+                case BusinessNameCategory.Education:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_education"));
                     break;
-                case BusinessNameCategory.FOOD:
+                case BusinessNameCategory.Food:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_food"));
                     break;
-                case BusinessNameCategory.GAMES:
+                case BusinessNameCategory.Games:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_games"));
                     break;
-                case BusinessNameCategory.GRAPHICS:
+                case BusinessNameCategory.Graphics:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_graphics"));
                     break;
-                case BusinessNameCategory.HAIRDRESSING:
+                case BusinessNameCategory.Hairdressing:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_hairdressing"));
                     break;
-                case BusinessNameCategory.HANDEL:
+                case BusinessNameCategory.Handel:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_handel"));
                     break;
                 case BusinessNameCategory.IT:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_it"));
                     break;
-                case BusinessNameCategory.LEGAL:
+                case BusinessNameCategory.Legal:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_legal"));
                     break;
-                case BusinessNameCategory.MOTO:
+                case BusinessNameCategory.Moto:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_moto"));
                     break;
-                case BusinessNameCategory.MOVIES:
+                case BusinessNameCategory.Movies:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_movies"));
                     break;
-                case BusinessNameCategory.MUSIC:
+                case BusinessNameCategory.Music:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_music"));
                     break;
-                case BusinessNameCategory.PHOTOGRAPHY:
+                case BusinessNameCategory.Photography:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_photography"));
                     break;
-                case BusinessNameCategory.REPAIR:
+                case BusinessNameCategory.Repair:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_repair"));
                     break;
-                case BusinessNameCategory.SECURITY:
+                case BusinessNameCategory.Security:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_security"));
                     break;
-                case BusinessNameCategory.TOURISM:
+                case BusinessNameCategory.Tourism:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_tourism"));
                     break;
-                case BusinessNameCategory.TRANSPORT:
+                case BusinessNameCategory.Transport:
                     categoryKeywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords_transport"));
                     break;
             }
@@ -231,15 +231,15 @@ namespace BusinessNameGenerator.Core.ViewModels
             // 45%. The returned WordType always matches the list the word came from.
             if (random.NextDouble() < 0.33)
             {
-                return new KeyValuePair<string, WordType>(keywordModel.Nouns.OrderBy(x => Guid.NewGuid()).FirstOrDefault(), WordType.NOUN);
+                return new KeyValuePair<string, WordType>(keywordModel.Nouns.OrderBy(x => Guid.NewGuid()).FirstOrDefault(), WordType.Noun);
             }
             else if (random.NextDouble() < 0.33)
             {
-                return new KeyValuePair<string, WordType>(keywordModel.Verbs.OrderBy(x => Guid.NewGuid()).FirstOrDefault(), WordType.VERB);
+                return new KeyValuePair<string, WordType>(keywordModel.Verbs.OrderBy(x => Guid.NewGuid()).FirstOrDefault(), WordType.Verb);
             }
             else
             {
-                return new KeyValuePair<string, WordType>(keywordModel.Adjectives.OrderBy(x => Guid.NewGuid()).FirstOrDefault(), WordType.ADJECTIVE);
+                return new KeyValuePair<string, WordType>(keywordModel.Adjectives.OrderBy(x => Guid.NewGuid()).FirstOrDefault(), WordType.Adjective);
             }
         }
 
@@ -251,30 +251,30 @@ namespace BusinessNameGenerator.Core.ViewModels
         protected TextSize SetAndGetTextSize(Style style, ref string firstValue, ref string secondValue)
         {
             var probability = random.NextDouble();
-            TextSize selectedTextSize = TextSize.UPPERCASE;
+            TextSize selectedTextSize = TextSize.UpperCase;
             switch (style)
             {
-                case Style.COMPOUND_WORDS:
+                case Style.CompoundWords:
                     // The split is BIG 30%, SMALL 30%, UPPERCASE 30% and PERCENT_UPPERCASE 10%.
                     // Only firstValue is recased here, and secondValue keeps its original casing.
-                    selectedTextSize = probability < 0.3 ? TextSize.BIG :
-                        probability < 0.6 ? TextSize.SMALL :
-                        probability < 0.9 ? TextSize.UPPERCASE : TextSize.PERCENT_UPPERCASE;
+                    selectedTextSize = probability < 0.3 ? TextSize.PascalCase :
+                        probability < 0.6 ? TextSize.Normal :
+                        probability < 0.9 ? TextSize.UpperCase : TextSize.Mix;
 
                     switch (selectedTextSize)
                     {
-                        case TextSize.SMALL:
+                        case TextSize.Normal:
                             // SMALL and BIG get the same casing here. They differ only in the
                             // TextSize returned, which the caller uses to choose colours.
                             firstValue = char.ToUpper(firstValue[0]) + firstValue.ToLower().Substring(1);
                             break;
-                        case TextSize.UPPERCASE:
+                        case TextSize.UpperCase:
                             firstValue = firstValue.ToUpper();
                             break;
-                        case TextSize.BIG:
+                        case TextSize.PascalCase:
                             firstValue = char.ToUpper(firstValue[0]) + firstValue.ToLower().Substring(1);
                             break;
-                        case TextSize.PERCENT_UPPERCASE:
+                        case TextSize.Mix:
                             // random.Next(100) returns 0 to 99, so "<= 50" covers 51 values: about
                             // 51% all caps and 49% capitalised.
                             probability = random.Next(100);
@@ -289,31 +289,31 @@ namespace BusinessNameGenerator.Core.ViewModels
                             break;
                     }
                     break;
-                case Style.BRANDABLE:
+                case Style.Brandable:
                     // NONE is used here for capitalised rather than uncased text, and it never
                     // triggers the two-colour layout in AddResult.
-                    selectedTextSize = probability < 0.5 ? TextSize.UPPERCASE : TextSize.NONE;
+                    selectedTextSize = probability < 0.5 ? TextSize.UpperCase : TextSize.NormalSpace;
                     switch (selectedTextSize)
                     {
-                        case TextSize.NONE:
+                        case TextSize.NormalSpace:
                             firstValue = char.ToUpper(firstValue[0]) + firstValue.ToLower().Substring(1);
                             break;
-                        case TextSize.UPPERCASE:
+                        case TextSize.UpperCase:
                             firstValue = firstValue.ToUpper();
                             break;
                     }
                     break;
-                case Style.EVOCATIVE:
+                case Style.Evocative:
                     // Evocative names are capitalised in 80% of cases. Otherwise one of the two
                     // words is set in capitals and the other is not.
-                    selectedTextSize = probability < 0.8 ? TextSize.BIG : TextSize.PERCENT_UPPERCASE;
+                    selectedTextSize = probability < 0.8 ? TextSize.PascalCase : TextSize.Mix;
                     switch (selectedTextSize)
                     {
-                        case TextSize.BIG:
+                        case TextSize.PascalCase:
                             firstValue = char.ToUpper(firstValue[0]) + firstValue.ToLower().Substring(1);
                             secondValue = char.ToUpper(secondValue[0]) + secondValue.ToLower().Substring(1);
                             break;
-                        case TextSize.PERCENT_UPPERCASE:
+                        case TextSize.Mix:
                             // This is the same 51/49 split as in COMPOUND_WORDS, but here it also
                             // decides which of the two words is upper case.
                             probability = random.Next(100);
@@ -352,9 +352,9 @@ namespace BusinessNameGenerator.Core.ViewModels
             // and NONE never does.
             if (!string.IsNullOrEmpty(secondValue))
             {
-                useDifferentSizeTextColors = textSize == TextSize.BIG || textSize == TextSize.PERCENT_UPPERCASE;
+                useDifferentSizeTextColors = textSize == TextSize.PascalCase || textSize == TextSize.Mix;
                 if (!useDifferentSizeTextColors)
-                    useDifferentSizeTextColors = textSize == TextSize.SMALL || textSize == TextSize.UPPERCASE ? random.NextDouble() < 0.2 : false;
+                    useDifferentSizeTextColors = textSize == TextSize.Normal || textSize == TextSize.UpperCase ? random.NextDouble() < 0.2 : false;
             }
 
             var txtColor = colorModel.TextColor;
@@ -368,7 +368,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                 // font is shared by both words.
                 results.Add(
                     new ResultModel(messenger,
-                    style == Style.EVOCATIVE,
+                    style == Style.Evocative,
                     new ValueModel(new List<ValueDataModel>()
                     {
                         new ValueDataModel(firstValue, txtColor, font),
@@ -378,7 +378,7 @@ namespace BusinessNameGenerator.Core.ViewModels
             else
             {
                 results.Add(
-                    new ResultModel(messenger, style == Style.EVOCATIVE, new ValueModel(new List<ValueDataModel>()
+                    new ResultModel(messenger, style == Style.Evocative, new ValueModel(new List<ValueDataModel>()
                         {
                             new ValueDataModel(firstValue, txtColor, font),
                             new ValueDataModel(secondValue, txtColor, font)

@@ -123,7 +123,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                );
 
         /// <summary>
-        /// The numeric Values (0, 2, 1, 3) deliberately differ from list order, because
+        /// The numeric Values (0, 3, 1, 2) deliberately differ from list order, because
         /// ContinueCommand casts them to Style; they must keep matching the Style enum numbering.
         /// Relational starts selected so that a style is always chosen. The list is built lazily,
         /// on first access.
@@ -132,10 +132,10 @@ namespace BusinessNameGenerator.Core.ViewModels
                                          ?? (_styleButtons
             = new List<KeywordButtonModel>
             {
-                new KeywordButtonModel (GetTranslation(LanguageKey.Relational),GetTranslation(LanguageKey.RelationalDescription),ButtonAction.StyleRelational,0,true),
-                new KeywordButtonModel (GetTranslation(LanguageKey.Evocative),GetTranslation(LanguageKey.EvocativeDescription),ButtonAction.StyleEvocative,2,false),
-                new KeywordButtonModel (GetTranslation(LanguageKey.Compound),GetTranslation(LanguageKey.CompoundDescription),ButtonAction.StyleCompound,1,false),
-                new KeywordButtonModel (GetTranslation(LanguageKey.Brandable),GetTranslation(LanguageKey.BrandableDescription),ButtonAction.StyleBrandable,3,false)
+                new KeywordButtonModel (GetTranslation(LanguageKey.Relational),GetTranslation(LanguageKey.RelationalDescription),ButtonAction.StyleAuto,0,true),
+                new KeywordButtonModel (GetTranslation(LanguageKey.Evocative),GetTranslation(LanguageKey.EvocativeDescription),ButtonAction.StyleEvocative,3,false),
+                new KeywordButtonModel (GetTranslation(LanguageKey.Compound),GetTranslation(LanguageKey.CompoundDescription),ButtonAction.StyleCompoundWords,1,false),
+                new KeywordButtonModel (GetTranslation(LanguageKey.Brandable),GetTranslation(LanguageKey.BrandableDescription),ButtonAction.StyleBrandable,2,false)
             });
 
 

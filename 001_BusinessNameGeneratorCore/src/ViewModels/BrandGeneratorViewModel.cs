@@ -165,7 +165,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
             }
 
-            AddResult(Style.Compound, firstWord, string.Empty, ref results);
+            AddResult(Style.CompoundWords, firstWord, string.Empty, ref results);
         }
 
         protected override void AddEvocativeResult(ref List<ResultModel> results)

@@ -1,7 +1,5 @@
 using BusinessNameGenerator.Model;
 using BusinessNameGenerator.Model.ViewModel;
-using BusinessNameGenerator.Service.Services;
-using BusinessNameGenerator.Service.Services.Interfaces;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -107,9 +105,9 @@ public class BusinessGeneratorSettingsViewModel : BaseViewModel
             {
                 _lengthButtons = new()
                 {
-                    new KeywordButtonModel(GetTranslation(LanguageKey.category_short), GetTranslation(LanguageKey.category_desc_small), ButtonAction.SettingsShort, (int)Length.Small, false),
-                    new KeywordButtonModel(GetTranslation(LanguageKey.Medium), GetTranslation(LanguageKey.category_desc_medium), ButtonAction.SettingsMedium, (int)Length.Medium, true),
-                    new KeywordButtonModel(GetTranslation(LanguageKey.category_long), GetTranslation(LanguageKey.category_desc_big), ButtonAction.SettingsLong, (int)Length.Long, false)
+                    new KeywordButtonModel(GetTranslation(LanguageKey.category_short), GetTranslation(LanguageKey.category_desc_small), ButtonAction.LengthShort, (int)Length.Short, false),
+                    new KeywordButtonModel(GetTranslation(LanguageKey.Medium), GetTranslation(LanguageKey.category_desc_medium), ButtonAction.LengthMedium, (int)Length.Medium, true),
+                    new KeywordButtonModel(GetTranslation(LanguageKey.category_long), GetTranslation(LanguageKey.category_desc_big), ButtonAction.LengthLong, (int)Length.Long, false)
                 };
             }
 

@@ -92,7 +92,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                 foreach (string name in sentNames)
                 {
                     Font font = fonts[random.Next(0, fonts.Count)];
-                    ColorModel colors = helperService.GetBackgroundAndTextColor();
+                    Model.Common.ColorModel colors = helperService.GetBackgroundAndTextColor();
                     string value = string.Empty;
                     SetTextSize(name, ref value);
 
@@ -118,7 +118,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         private void AddResult(string value, Color backgroundColor, Color textColor, Font font, ref List<ResultModel> results)
         {
-            results.Add(new ResultModel(messenger, false, new ValueModel(new()
+            results.Add(new ResultModel(messenger, false, new ValueModel(new List<ValueDataModel>()
             {
                 new ValueDataModel(value, textColor, font)
             }, backgroundColor), false));
@@ -245,7 +245,7 @@ namespace BusinessNameGenerator.Core.ViewModels
             // Long over 21. For example, a 15-character name counts as Medium.
             switch (Length)
             {
-                case Length.Small:
+                case Length.Short:
                     allNames = allNames.Where(x => x.Length <= 10).OrderBy(x => Guid.NewGuid()).ToList();
                     break;
                 case Length.Medium:

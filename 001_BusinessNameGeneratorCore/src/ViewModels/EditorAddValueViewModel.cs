@@ -155,7 +155,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                     await NavigationService.Navigate<EditorColorViewModel, string>(
                                 JsonConvert.SerializeObject(new
                                 {
-                                    ColorType = ColorSelection.TextColor,
+                                    ColorType = ColorSelection.Text,
                                     Value = ValueToEdit,
                                     IsPrimaryValue = isPrimaryValue,
                                     TextPosition = (int)Position

@@ -85,9 +85,9 @@ namespace BusinessNameGenerator.Core.ViewModels
             {
                 case ColorSelection.Background:
                     // Choosing a single background colour replaces any gradient setting.
-                    if (ValueToEdit.BackgroundType != BackgroundType.Single)
+                    if (ValueToEdit.BackgroundType != BackgroundType.Solid)
                     {
-                        ValueToEdit.BackgroundType = BackgroundType.Single;
+                        ValueToEdit.BackgroundType = BackgroundType.Solid;
                     }
 
                     // Only R, G and B are carried over and alpha is always 255, so any
@@ -108,7 +108,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                     }
                     break;
 
-                case ColorSelection.ShadowColor:
+                case ColorSelection.Shadow:
                     if (IsPrimaryValue)
                     {
                         if (Index != -1)
@@ -176,7 +176,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                                 messenger.Publish(new UpdateValueMessage(this, ValueToEdit));
                                 break;
 
-                            case ColorSelection.ShadowColor:
+                            case ColorSelection.Shadow:
                                 messenger.Publish(new UpdateStyleValueMessage(this, ValueToEdit, selectedColor, IsPrimaryValue));
                                 break;
                         }

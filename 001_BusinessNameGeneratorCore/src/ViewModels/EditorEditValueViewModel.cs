@@ -158,7 +158,7 @@ namespace BusinessNameGenerator.Core.ViewModels
             // Index is sent as the current Position, not the starting index, because the part may
             // have been moved in this screen.
             await NavigationService.Navigate<EditorColorViewModel, string>(
-            JsonConvert.SerializeObject(new { SelectionMode = ColorSelection.CustomizeText, Value = ValueToEdit, IsPrimaryValue = isPrimaryValue, Index = (int)Position }));
+            JsonConvert.SerializeObject(new { SelectionMode = ColorSelection.Text, Value = ValueToEdit, IsPrimaryValue = isPrimaryValue, Index = (int)Position }));
         });
 
         private IMvxAsyncCommand _setFontCommand;

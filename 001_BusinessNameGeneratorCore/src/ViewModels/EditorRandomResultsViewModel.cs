@@ -63,15 +63,15 @@ namespace BusinessNameGenerator.Core.ViewModels
                             var text = string.Empty;
                             // Next(100) returns 0 to 99, so "<= 50" covers 51 of 100 values: upper
                             // case comes out slightly more often than title case.
-                            switch (random.Next(100) <= 50 ? TextSize.Upper : TextSize.Lower)
+                            switch (random.Next(100) <= 50 ? TextSize.UpperCase : TextSize.Normal)
                             {
-                                case TextSize.Lower:
+                                case TextSize.Normal:
                                     // Title case uppercases the first character and lowercases the
                                     // rest, e.g. "mY sHOP" becomes "My shop".
                                     var firstLetter = char.ToUpper(textData.Text[0]);
                                     text = firstLetter + textData.Text.ToLower().Substring(1);
                                     break;
-                                case TextSize.Upper:
+                                case TextSize.UpperCase:
                                     text = textData.Text.ToUpper();
                                     break;
                             }
@@ -86,13 +86,13 @@ namespace BusinessNameGenerator.Core.ViewModels
                         foreach (var textData in value.SecondaryTextData)
                         {
                             var text = string.Empty;
-                            switch (random.Next(100) <= 50 ? TextSize.Upper : TextSize.Lower)
+                            switch (random.Next(100) <= 50 ? TextSize.UpperCase : TextSize.Normal)
                             {
-                                case TextSize.Lower:
+                                case TextSize.Normal:
                                     var firstLetter = char.ToUpper(textData.Text[0]);
                                     text = firstLetter + textData.Text.ToLower().Substring(1);
                                     break;
-                                case TextSize.Upper:
+                                case TextSize.UpperCase:
                                     text = textData.Text.ToUpper();
                                     break;
                             }
@@ -104,7 +104,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         }
                     }
 
-                    temp.Add(new ResultModel(messenger, value: settings));
+                    temp.Add(new ResultModel(messenger, canSwap: false, value: settings));
                 }
 
                 // Results is replaced with a new collection rather than added to, so the property

@@ -310,7 +310,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 				{
 					// Screens receive ValueToEdit as a JSON string of an anonymous object. The
 					// property names here become the keys in that string.
-					await NavigationService.Navigate<EditorColorViewModel, string>(JsonConvert.SerializeObject(new { mode = ColorSelection.SingleColor, valueToEdit = ValueToEdit }));
+					await NavigationService.Navigate<EditorColorViewModel, string>(JsonConvert.SerializeObject(new { mode = ColorSelection.Background, valueToEdit = ValueToEdit }));
 				});
 
 				return _setBackgroundColorCommand;

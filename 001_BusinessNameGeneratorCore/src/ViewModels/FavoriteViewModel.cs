@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using BusinessNameGenerator.DataAccess;
 using BusinessNameGenerator.Model;
-using BusinessNameGenerator.ViewModels;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -47,8 +46,8 @@ public class FavoriteViewModel : BaseViewModel
         // Values 0 to 3 match the order of the SortType cases; the option whose type equals the
         // saved setting starts selected.
         defaultSortOptions = new List<RadioModel> {
-            new RadioModel(GetTranslation(Model.LanguageKey.SortAZ), 0, SettingsService.SelectedSortType == SortType.AZ),
-            new RadioModel(GetTranslation(Model.LanguageKey.SortZA), 1, SettingsService.SelectedSortType == SortType.ZA),
+            new RadioModel(GetTranslation(Model.LanguageKey.SortAZ), 0, SettingsService.SelectedSortType == SortType.NameAsc),
+            new RadioModel(GetTranslation(Model.LanguageKey.SortZA), 1, SettingsService.SelectedSortType == SortType.NameDesc),
             new RadioModel(GetTranslation(Model.LanguageKey.SortDateAsc), 2, SettingsService.SelectedSortType == SortType.DateAsc),
             new RadioModel(GetTranslation(Model.LanguageKey.SortDateDesc), 3, SettingsService.SelectedSortType == SortType.DateDesc )
         };
@@ -174,7 +173,7 @@ public class FavoriteViewModel : BaseViewModel
         {
             // Sorts the visible list rather than allFavorite, so an active search filter survives
             // a sort change.
-            SettingsService.SelectedSortType = sortOptions.FirstOrDefault(x => x.IsSelected).Value;
+            SettingsService.SelectedSortType = (SortType)sortOptions.FirstOrDefault(x => x.IsSelected).Value;
             SortNames(Favorite.ToList());
         }
 
@@ -208,12 +207,12 @@ public class FavoriteViewModel : BaseViewModel
         // of per-item events.
         switch (SettingsService.SelectedSortType)
         {
-            case SortType.AZ:
+            case SortType.NameAsc:
                 Favorite = new MvxObservableCollection<FavoriteModel>(
                     favorite.OrderBy(x => x.PrimaryText)
                 );
                 break;
-            case SortType.ZA:
+            case SortType.NameDesc:
                 Favorite = new MvxObservableCollection<FavoriteModel>(
                     favorite.OrderByDescending(x => x.PrimaryText)
                 );

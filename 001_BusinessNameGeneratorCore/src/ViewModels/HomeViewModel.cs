@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BusinessNameGenerator.Model;
-using BusinessNameGenerator.ViewModels;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -25,13 +24,13 @@ public class HomeViewModel : BaseViewModel
         // Any other ButtonAction value falls through and navigates nowhere.
         switch (button.ButtonAction)
         {
-            case ButtonAction.Brand:
+            case ButtonAction.BrandNames:
                 await NavigationService.Navigate<BrandGeneratorSettingsViewModel>();
                 break;
-            case ButtonAction.Business:
+            case ButtonAction.BusinessNames:
                 await NavigationService.Navigate<BusinessGeneratorSettingsViewModel>();
                 break;
-            case ButtonAction.Keyword:
+            case ButtonAction.KeywordGenerator:
                 await NavigationService.Navigate<KeywordGeneratorSettingsViewModel>();
                 break;
         }
@@ -47,9 +46,9 @@ public class HomeViewModel : BaseViewModel
             if (_buttons == null)
             {
                 _buttons = new List<HomeButtonModel> {
-                    new HomeButtonModel("ic_brand", GetTranslation(Model.LanguageKey.BrandNameGenerator), GetTranslation(Model.LanguageKey.DescBrandNameGenerator), ButtonAction.Brand),
-                    new HomeButtonModel("ic_briefcase", GetTranslation(Model.LanguageKey.BusinessNameGenerator), GetTranslation(Model.LanguageKey.DescBusinessNameGenerator), ButtonAction.Business),
-                    new HomeButtonModel("ic_key", GetTranslation(Model.LanguageKey.KeywordNameGenerator), GetTranslation(Model.LanguageKey.DescKeywordNameGenerator), ButtonAction.Keyword),
+                    new HomeButtonModel("ic_brand", GetTranslation(Model.LanguageKey.BrandNameGenerator), GetTranslation(Model.LanguageKey.DescBrandNameGenerator), ButtonAction.BrandNames),
+                    new HomeButtonModel("ic_briefcase", GetTranslation(Model.LanguageKey.BusinessNameGenerator), GetTranslation(Model.LanguageKey.DescBusinessNameGenerator), ButtonAction.BusinessNames),
+                    new HomeButtonModel("ic_key", GetTranslation(Model.LanguageKey.KeywordNameGenerator), GetTranslation(Model.LanguageKey.DescKeywordNameGenerator), ButtonAction.KeywordGenerator),
                 };
             }
 

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using BusinessNameGenerator.DataAccess;
 using BusinessNameGenerator.Model;
 using BusinessNameGenerator.Service;
-using BusinessNameGenerator.ViewModels;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;

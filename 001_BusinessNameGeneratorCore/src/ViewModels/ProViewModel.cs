@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using BusinessNameGenerator.Model;
-using BusinessNameGenerator.ViewModels;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -34,20 +33,20 @@ public class ProViewModel : BaseViewModel
             var purchaseResult = await billingService.PurchasePro();
             switch (purchaseResult)
             {
-                case PurchaseResult.Success:
+                case PurchaseResult.Purchased:
                     Log.LogDebug(TAG, "Purchased");
                     SettingsService.IsPro = true;
                     ShowToast(Model.LanguageKey.AppUnlocked, true);
                     // Returns without the shared navigation below, so the user stays on this
                     // screen after buying.
                     return;
-                case PurchaseResult.Canceled:
+                case PurchaseResult.UserCancelled:
                     ShowToast(Model.LanguageKey.CanceledOrder, true);
                     break;
                 case PurchaseResult.ServiceUnavailable:
                     ShowToast(Model.LanguageKey.ServiceUnavailable, true);
                     break;
-                case PurchaseResult.InvalidPurchase:
+                case PurchaseResult.PaymentInvalid:
                     ShowToast(Model.LanguageKey.InvalidProduct, true);
                     break;
                 case PurchaseResult.UnknownInApp:
@@ -59,7 +58,7 @@ public class ProViewModel : BaseViewModel
                 case PurchaseResult.ItemUnavailable:
                     ShowToast(Model.LanguageKey.ItemUnavailable, true);
                     break;
-                case PurchaseResult.ItemAlreadyOwned:
+                case PurchaseResult.AlreadyOwned:
                     // A product already owned is restored instead of bought again; that method
                     // navigates itself when Pro is found.
                     await RestorePurchase();

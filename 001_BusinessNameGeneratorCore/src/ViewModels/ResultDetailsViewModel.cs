@@ -66,15 +66,15 @@ namespace BusinessNameGenerator.Core.ViewModels
                         if (!string.IsNullOrEmpty(data.Text))
                         {
                             string text = string.Empty;
-                            // Next(100) returns 0 to 99, so values 0 to 50 (51 of 100) give Big,
-                            // which is all caps. Small gives one capital and then lower case, so
+                            // Next(100) returns 0 to 99, so values 0 to 50 (51 of 100) give UpperCase,
+                            // which is all caps. Normal gives one capital and then lower case, so
                             // "acme" becomes "Acme".
-                            switch (random.Next(100) <= 50 ? TextSize.Big : TextSize.Small)
+                            switch (random.Next(100) <= 50 ? TextSize.UpperCase : TextSize.Normal)
                             {
-                                case TextSize.Small:
+                                case TextSize.Normal:
                                     text = data.Text[0].ToString().ToUpper() + data.Text.ToLower().Substring(1);
                                     break;
-                                case TextSize.Big:
+                                case TextSize.UpperCase:
                                     text = data.Text.ToUpper();
                                     break;
                             }

@@ -40,7 +40,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         
                         switch (settingModel.ButtonAction)
                         {
-                            case ButtonAction.Rate:
+                            case ButtonAction.RateApp:
                                 helperService.ShowMarket();
                                 break;
                             case ButtonAction.PrivacyPolicy:
@@ -52,7 +52,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                             case ButtonAction.Contact:
                                 helperService.SendMail("support@mail.example", "GOOD BRAND");
                                 break;
-                            case ButtonAction.RestorePurchases:
+                            case ButtonAction.RestorePurchase:
                                 await RestorePurchase();
                                 break;
                             case ButtonAction.RemoveAds:
@@ -89,13 +89,13 @@ namespace BusinessNameGenerator.Core.ViewModels
                         // Returns without reaching the navigation below, so a fresh purchase stays
                         // on this screen after the toast.
                         return;
-                    case PurchaseResult.Canceled:
+                    case PurchaseResult.UserCancelled:
                         ShowToast(LanguageKey.CanceledPurchase, true);
                         break;
                     case PurchaseResult.AlreadyOwned:
                         ShowToast(LanguageKey.AlreadyPurchased, true);
                         break;
-                    case PurchaseResult.ItemNotAvailable:
+                    case PurchaseResult.ItemUnavailable:
                         ShowToast(LanguageKey.ItemNotFound, true);
                         break;
                     case PurchaseResult.BillingUnavailable:
@@ -109,7 +109,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         break;
                     // A generic error may still mean the item is owned, so the store is queried
                     // again rather than showing a failure.
-                    case PurchaseResult.Error:
+                    case PurchaseResult.GeneralError:
                         await RestorePurchase();
                         // RestorePurchase opens its own loader and navigates by itself when pro is
                         // found, so nothing more runs here.
@@ -182,7 +182,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         new SettingButtonModel("ic_moon", GetTranslation(LanguageKey.NightMode), ButtonAction.NightMode, SettingsService.IsNightMode, () => IsNightMode = true, () => IsNightMode = false),
                         
                         new SettingButtonModel("ic_info", GetTranslation(LanguageKey.About), ButtonAction.About),
-                        new SettingButtonModel("ic_star", GetTranslation(LanguageKey.Rate),ButtonAction.Rate)
+                        new SettingButtonModel("ic_star", GetTranslation(LanguageKey.Rate),ButtonAction.RateApp)
                     };
 
                     // Restore and remove-ads rows are added only for users who are not pro.
@@ -191,7 +191,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         _settings.AddRange(new List<SettingModel>
                         {
                             new SettingHeaderModel(GetTranslation(LanguageKey.Purchases)),
-                            new SettingButtonModel("ic_restore", GetTranslation(LanguageKey.RestorePurchases), ButtonAction.RestorePurchases),
+                            new SettingButtonModel("ic_restore", GetTranslation(LanguageKey.RestorePurchases), ButtonAction.RestorePurchase),
                             new SettingButtonModel("ic_remove_ads", GetTranslation(LanguageKey.RemoveAds), ButtonAction.RemoveAds)
                         });
                     }

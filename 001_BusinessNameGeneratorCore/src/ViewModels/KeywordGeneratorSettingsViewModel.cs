@@ -1,4 +1,5 @@
 using BusinessNameGenerator.Core.Models;
+using BusinessNameGenerator.Model;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -13,7 +14,7 @@ namespace BusinessNameGenerator.Core.ViewModels
     /// Collects a keyword, a category, where the keyword goes, and which word counts to use, then
     /// opens the keyword generator with these settings.
     /// </summary>
-    public class InputKeywordViewModel : BaseViewModel
+    public class KeywordGeneratorSettingsViewModel : BaseViewModel
     {
         private IMvxAsyncCommand _continueCommand;
         private CategoryModel _selectedCategory;
@@ -24,7 +25,7 @@ namespace BusinessNameGenerator.Core.ViewModels
         private bool _isTwoWordSelected;
         public EventHandler ShowAdEvent { get; set; }
 
-        public InputKeywordViewModel(ILoggerFactory logProvider, IMvxNavigationService navigationService) : base(logProvider, navigationService)
+        public KeywordGeneratorSettingsViewModel(ILoggerFactory logProvider, IMvxNavigationService navigationService) : base(logProvider, navigationService)
         {
         }
 
@@ -39,13 +40,10 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         public async Task Continue()
         {
-            await ProcessIsBusy(async () =>
-            {
-                // The insert type comes from the radio's Value, so 0 and 1 in InsertKeywordTypes
-                // must match Before and After in InsertKeywordType.
-                KeywordSettings keywordSettings = new KeywordSettings(SelectedCategory, Keyword, (InsertKeywordType)SelectedInsertKeywordType.Value, IsOneWordSelected, IsTwoWordSelected);
-                await NavigationService.Navigate<KeywordGeneratorViewModel, KeywordSettings>(keywordSettings);
-            });
+            // The insert type comes from the radio's Value, so 0 and 1 in InsertKeywordTypes
+            // must match Before and After in InsertKeywordType.
+            KeywordSettings keywordSettings = new KeywordSettings(SelectedCategory, Keyword, (InsertKeywordType)SelectedInsertKeywordType.Value, IsOneWordSelected, IsTwoWordSelected);
+            await NavigationService.Navigate<KeywordGeneratorViewModel, KeywordSettings>(keywordSettings);
         }
 
         /// <summary>
@@ -75,7 +73,7 @@ namespace BusinessNameGenerator.Core.ViewModels
             {
                 return _continueCommand ?? (_continueCommand = new MvxAsyncCommand(async () =>
                 {
-                    analyticsService.LogEvent("ContinueCommand");
+                    LogTrace("ContinueCommand");
 
                     // Validation runs before the ad check, so invalid input never uses up an ad
                     // slot.
