@@ -1,7 +1,12 @@
 using Android.Content;
 using Android.Widget;
 using AndroidX.Core.Content.Resources;
+using Android.App;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.OS;
 using BusinessNameGenerator.Core;
+using BusinessNameGenerator.Model;
 using Resource = BusinessNameGenerator.Droid.Resource;
 
 namespace BusinessNameGenerator.Droid
@@ -9,7 +14,7 @@ namespace BusinessNameGenerator.Droid
     /// <summary>
     /// Maps user settings from Core onto Android theme and font resources.
     /// </summary>
-    public class AndroidHelper
+    public partial class AndroidHelper
     {
         /// <summary>
         /// Applies the day or night splash style to the context. It only affects views inflated
@@ -40,135 +45,47 @@ namespace BusinessNameGenerator.Droid
         }
 
         /// <summary>
-        /// Every Core.Font member needs its own case and a bundled font resource of the same name.
-        /// Any value without a case, including newly added enum members, silently renders in Bitter
-        /// instead of failing.
+        /// The gradient directions in the order of ValueModel.GradientDirection (0 to 7), turning
+        /// clockwise from top to bottom.
         /// </summary>
-        public static void SetFont(TextView textView, Font font, Context context)
+        public static readonly GradientDrawable.Orientation[] GradientDirections =
         {
-            // Bitter is the fallback for fonts that have no case below.
-            var font1 = Resource.Font.Bitter;
+            GradientDrawable.Orientation.TopBottom,
+            GradientDrawable.Orientation.TrBl,
+            GradientDrawable.Orientation.RightLeft,
+            GradientDrawable.Orientation.BrTl,
+            GradientDrawable.Orientation.BottomTop,
+            GradientDrawable.Orientation.BlTr,
+            GradientDrawable.Orientation.LeftRight,
+            GradientDrawable.Orientation.TlBr
+        };
 
-            switch (font)
+        /// <summary>
+        /// The typeface of a font, by its family and weight name (e.g. "Montserrat Medium").
+        /// </summary>
+        public static Typeface GetFont(BusinessNameGenerator.Model.Font font, Activity activity)
+        {
+            return Typeface.Create(Helper.GetFontName(font), TypefaceStyle.Normal);
+        }
+
+        /// <summary>
+        /// Tints a menu icon; a missing icon is left alone.
+        /// </summary>
+        public static void SetColorFilter(Drawable drawable, Color color)
+        {
+            if (drawable == null)
             {
-                case Core.Font.AlegreyaRegular:
-                    font1 = Resource.Font.AlegreyaRegular;
-                    break;
-                case Core.Font.AlegreyaBold:
-                    font1 = Resource.Font.AlegreyaBold;
-                    break;
-                case Core.Font.AlegreySCRegular:
-                    font1 = Resource.Font.AlegreySCRegular;
-                    break;
-                case Core.Font.AlegreySCBold:
-                    font1 = Resource.Font.AlegreySCBold;
-                    break;
-                case Core.Font.AlegreValouraRegular:
-                    font1 = Resource.Font.AlegreValouraRegular;
-                    break;
-                case Core.Font.AlegreValouraBold:
-                    font1 = Resource.Font.AlegreValouraBold;
-                    break;
-                case Core.Font.AlegreValouraSCRegular:
-                    font1 = Resource.Font.AlegreValouraSCRegular;
-                    break;
-                case Core.Font.AlegreValouraSCBold:
-                    font1 = Resource.Font.AlegreValouraSCBold;
-                    break;
-                case Core.Font.AlfaSlabOne:
-                    font1 = Resource.Font.AlfaSlabOne;
-                    break;
-                case Core.Font.Almendra:
-                    font1 = Resource.Font.Almendra;
-                    break;
-                case Core.Font.AlmendraBold:
-                    font1 = Resource.Font.AlmendraBold;
-                    break;
-                case Core.Font.AlmendraExtraBold:
-                    font1 = Resource.Font.AlmendraExtraBold;
-                    break;
-                case Core.Font.AlmendraDisplay:
-                    font1 = Resource.Font.AlmendraDisplay;
-                    break;
-                case Core.Font.AlmendraSC:
-                    font1 = Resource.Font.AlmendraSC;
-                    break;
-                case Core.Font.AmaticSC:
-                    font1 = Resource.Font.AmaticSC;
-                    break;
-                case Core.Font.AmaticSCBold:
-                    font1 = Resource.Font.AmaticSCBold;
-                    break;
-                case Core.Font.Amethysta:
-                    font1 = Resource.Font.Amethysta;
-                    break;
-                case Core.Font.AmiriBoldSlanted:
-                    font1 = Resource.Font.AmiriBoldSlanted;
-                    break;
-                case Core.Font.AmiriRegularSlanted:
-                    font1 = Resource.Font.AmiriRegularSlanted;
-                    break;
-                case Core.Font.Anaheim:
-                    font1 = Resource.Font.Anaheim;
-                    break;
-                case Core.Font.AnonymousProBold:
-                    font1 = Resource.Font.AnonymousProBold;
-                    break;
-                case Core.Font.AnonymousProBoldItalic:
-                    font1 = Resource.Font.AnonymousProBoldItalic;
-                    break;
-                case Core.Font.AnonymousProItalic:
-                    font1 = Resource.Font.AnonymousProItalic;
-                    break;
-                case Core.Font.ArefRuqaaRegular:
-                    font1 = Resource.Font.ArefRuqaaRegular;
-                    break;
-                case Core.Font.ArefRuqaaBold:
-                    font1 = Resource.Font.ArefRuqaaBold;
-                    break;
-                case Core.Font.AveriaLibre:
-                    font1 = Resource.Font.AveriaLibre;
-                    break;
-                case Core.Font.AveriaLibreBold:
-                    font1 = Resource.Font.AveriaLibreBold;
-                    break;
-                case Core.Font.AveriaLibreItalic:
-                    font1 = Resource.Font.AveriaLibreItalic;
-                    break;
-                case Core.Font.AveriaSansLibre:
-                    font1 = Resource.Font.AveriaSansLibre;
-                    break;
-                case Core.Font.AveriaSerifLibre:
-                    font1 = Resource.Font.AveriaSerifLibre;
-                    break;
-                case Core.Font.Bangers:
-                    font1 = Resource.Font.Bangers;
-                    break;
-                case Core.Font.BebasNeue:
-                    font1 = Resource.Font.BebasNeue;
-                    break;
-                case Core.Font.Bitter:
-                    font1 = Resource.Font.Bitter;
-                    break;
-                case Core.Font.BitterBold:
-                    font1 = Resource.Font.BitterBold;
-                    break;
-                case Core.Font.Cinzel:
-                    font1 = Resource.Font.Cinzel;
-                    break;
-                case Core.Font.CinzelBold:
-                    font1 = Resource.Font.CinzelBold;
-                    break;
-                case Core.Font.Comfortaa:
-                    font1 = Resource.Font.Comfortaa;
-                    break;
-                case Core.Font.Courgette:
-                    font1 = Resource.Font.Courgette;
-                    break;
+                return;
             }
-            // ResourcesCompat.GetFont loads the typeface on the calling thread. Assigning Typeface
-            // then touches the view, so this belongs on the UI thread.
-            textView.Typeface = ResourcesCompat.GetFont(context, font1);
+
+            if ((int)Build.VERSION.SdkInt >= 29)
+            {
+                drawable.SetColorFilter(new BlendModeColorFilter(color, BlendMode.SrcAtop));
+            }
+            else
+            {
+                drawable.SetColorFilter(color, PorterDuff.Mode.SrcAtop);
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using Android.Runtime;
 using Android.App;
 using Android.Content;
 using Xamarin.Facebook.Ads;
+using BusinessNameGenerator.Droid.Common;
 using System;
 
 namespace BusinessNameGenerator.Droid
@@ -11,6 +12,10 @@ namespace BusinessNameGenerator.Droid
     [Application]
     public class MainApplication : MvxAndroidApplication<Setup, App>
     {
+        public static AppOpenAdManager AppOpenAdManager { get; private set; }
+        public static InterstitialAdManager InterstitialAdManager { get; private set; }
+        public static NativeAdManager NativeAdManager { get; private set; }
+
         public MainApplication()
         {
         }
@@ -29,6 +34,11 @@ namespace BusinessNameGenerator.Droid
             // activity onward.
             Plugin.CurrentActivity.CrossCurrentActivity.Current.Init(this);
             AudienceNetworkAds.Initialize(this);
+
+            // Created after the setup, since they resolve the logger factory.
+            AppOpenAdManager = new AppOpenAdManager(this);
+            InterstitialAdManager = new InterstitialAdManager(this);
+            NativeAdManager = new NativeAdManager(this);
         }
     }
 }

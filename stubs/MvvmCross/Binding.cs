@@ -13,7 +13,21 @@ namespace MvvmCross.Binding
 
 namespace MvvmCross.Binding.Bindings.Target
 {
-    public abstract class MvxTargetBinding<TTarget, TValue> : IDisposable where TTarget : class
+    public interface IMvxTargetBinding : IDisposable
+    {
+        MvvmCross.Binding.MvxBindingMode DefaultMode { get; }
+        void SetValue(object value);
+    }
+
+    /// <summary>
+    /// The target bindings a setup registers by view type and binding name.
+    /// </summary>
+    public interface IMvxTargetBindingFactoryRegistry
+    {
+        void RegisterCustomBindingFactory<TView>(string name, Func<TView, IMvxTargetBinding> factory) where TView : class;
+    }
+
+    public abstract class MvxTargetBinding<TTarget, TValue> : IMvxTargetBinding where TTarget : class
     {
         protected MvxTargetBinding(TTarget target)
         {

@@ -155,10 +155,10 @@ namespace BusinessNameGenerator.Core.ViewModels
                     await NavigationService.Navigate<EditorColorViewModel, string>(
                                 JsonConvert.SerializeObject(new
                                 {
-                                    ColorType = ColorSelection.Text,
+                                    ColorSelection = ColorSelection.Text,
                                     Value = ValueToEdit,
                                     IsPrimaryValue = isPrimaryValue,
-                                    TextPosition = (int)Position
+                                    Index = (int)Position
                                 }));
                 });
 
@@ -184,9 +184,9 @@ namespace BusinessNameGenerator.Core.ViewModels
                     await NavigationService.Navigate<EditorFontViewModel, string>(
                                 JsonConvert.SerializeObject(new
                                 {
-                                    Value = ValueToEdit,
+                                    ValueModel = ValueToEdit,
                                     IsPrimaryValue = isPrimaryValue,
-                                    TextPosition = Position
+                                    Index = Position
                                 }));
                 });
 
@@ -227,7 +227,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                                     {
                                         Value = ValueToEdit,
                                         IsPrimaryValue = isPrimaryValue,
-                                        TextPosition = Position
+                                        Index = Position
                                     }));
                 });
 

@@ -81,6 +81,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         public void UpdateColor(Color color)
         {
+            selectedColor = Color.FromArgb((int)color.R, (int)color.G, (int)color.B);
             switch (ColorSelection)
             {
                 case ColorSelection.Background:
@@ -169,7 +170,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         switch (ColorSelection)
                         {
                             case ColorSelection.Background:
-                                messenger.Publish(new UpdateEditorValueMessage(this, ValueToEdit));
+                                messenger.Publish(new UpdateBackgroundColorMessage(this, ValueToEdit));
                                 break;
 
                             case ColorSelection.Text:

@@ -98,7 +98,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
                 if (ValueToEdit != null)
                 {
-                    TextColor = isPrimaryValue ? ValueToEdit.PrimaryTextData[index].Color : ValueToEdit.SecondaryTextData[index].Color;
+                    TextColor = isPrimaryValue ? ValueToEdit.PrimaryTextData[(int)Position].Color : ValueToEdit.SecondaryTextData[(int)Position].Color;
                     SetRestoreButtonEvent?.Invoke(this, HasChanges);
 
                 }
@@ -158,7 +158,7 @@ namespace BusinessNameGenerator.Core.ViewModels
             // Index is sent as the current Position, not the starting index, because the part may
             // have been moved in this screen.
             await NavigationService.Navigate<EditorColorViewModel, string>(
-            JsonConvert.SerializeObject(new { SelectionMode = ColorSelection.Text, Value = ValueToEdit, IsPrimaryValue = isPrimaryValue, Index = (int)Position }));
+            JsonConvert.SerializeObject(new { ColorSelection = ColorSelection.Text, Value = ValueToEdit, IsPrimaryValue = isPrimaryValue, Index = (int)Position }));
         });
 
         private IMvxAsyncCommand _setFontCommand;
@@ -207,7 +207,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
             await NavigationService.Navigate<EditorTextStyleViewModel, string>(JsonConvert.SerializeObject(new
             {
-                ValueModel = ValueToEdit,
+                Value = ValueToEdit,
                 IsPrimaryValue = isPrimaryValue,
                 Index = Position
             }));

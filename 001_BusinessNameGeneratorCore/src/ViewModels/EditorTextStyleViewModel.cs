@@ -76,7 +76,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                 ShadowColor = isPrimaryValue ? ValueToEdit.PrimaryTextData[0].ShadowColor : ValueToEdit.SecondaryTextData[0].ShadowColor;
             }
 
-            var font = isPrimaryValue ? ValueToEdit.PrimaryTextData.First().Font : ValueToEdit.SecondaryTextData.First().Font;
+            var font = isPrimaryValue ? ValueToEdit.PrimaryTextData[Math.Max(index, 0)].Font : ValueToEdit.SecondaryTextData[Math.Max(index, 0)].Font;
             // Font members are named Family_Weight, so the text before the first underscore gives
             // the family, e.g. "Roboto_Bold" gives "Roboto".
             var indexFont = font.ToString().IndexOf("_");
@@ -175,7 +175,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                 // screen.
                 await NavigationService.Navigate<EditorColorViewModel, string>(JsonConvert.SerializeObject(new
                 {
-                    Selection = ColorSelection.Shadow,
+                    ColorSelection = ColorSelection.Shadow,
                     Index = index,
                     Value = ValueToEdit,
                     IsPrimaryValue = isPrimaryValue

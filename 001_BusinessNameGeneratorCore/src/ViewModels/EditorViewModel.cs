@@ -310,7 +310,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 				{
 					// Screens receive ValueToEdit as a JSON string of an anonymous object. The
 					// property names here become the keys in that string.
-					await NavigationService.Navigate<EditorColorViewModel, string>(JsonConvert.SerializeObject(new { mode = ColorSelection.Background, valueToEdit = ValueToEdit }));
+					await NavigationService.Navigate<EditorColorViewModel, string>(JsonConvert.SerializeObject(new { ColorSelection = ColorSelection.Background, Value = ValueToEdit }));
 				});
 
 				return _setBackgroundColorCommand;
@@ -331,7 +331,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 						return;
 					}
 
-					await NavigationService.Navigate<EditorColorGradientViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit }));
+					await NavigationService.Navigate<EditorColorGradientViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit }));
 				});
 
 				return _setGradientBackgroundColorCommand;
@@ -390,7 +390,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 			{
 				_setTextSizeCommand = _setTextSizeCommand ?? new MvxAsyncCommand(async () =>
 				{
-					await NavigationService.Navigate<EditorTextSizeViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit }));
+					await NavigationService.Navigate<EditorTextSizeViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit }));
 				});
 
 				return _setTextSizeCommand;
@@ -412,7 +412,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 						return;
 					}
 
-					await NavigationService.Navigate<EditorTextStyleViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = true }));
+					await NavigationService.Navigate<EditorTextStyleViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit, IsPrimaryValue = true }));
 				});
 
 				return _setPrimaryTextStyleCommand;
@@ -440,7 +440,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 						return;
 					}
 
-					await NavigationService.Navigate<EditorTextStyleViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = false }));
+					await NavigationService.Navigate<EditorTextStyleViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit, IsPrimaryValue = false }));
 				});
 
 				return _setSecondaryTextStyleCommand;
@@ -456,7 +456,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 				{
 					// The current defaults are passed so a new entry matches the last primary
 					// entry.
-					await NavigationService.Navigate<EditorAddValueViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = true, font = defaultFont, textColor = defaultTextColor}));
+					await NavigationService.Navigate<EditorAddValueViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit, IsPrimaryValue = true, Font = defaultFont, Color = defaultTextColor}));
 				});
 
 				return _addPrimaryValueCommand;
@@ -470,7 +470,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 			{
 				_addSecondaryValueCommand = _addSecondaryValueCommand ?? new MvxAsyncCommand(async () =>
 				{
-					await NavigationService.Navigate<EditorAddValueViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = false, font = defaultFont, textColor = defaultTextColor }));
+					await NavigationService.Navigate<EditorAddValueViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit, IsPrimaryValue = false, Font = defaultFont, Color = defaultTextColor }));
 				});
 
 				return _addSecondaryValueCommand;
@@ -486,7 +486,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 				{
 					// value.Index is the row's current position, kept in step with the text data
 					// by the delete renumbering.
-					await NavigationService.Navigate<EditorEditValueViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = true, index = value.Index }));
+					await NavigationService.Navigate<EditorEditValueViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit, IsPrimaryValue = true, Index = value.Index }));
 				});
 
 				return _selectPrimaryValueCommand;
@@ -500,7 +500,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 			{
 				_selectSecondaryValueCommand = _selectSecondaryValueCommand ?? new MvxAsyncCommand<TextValueModel>(async (value) =>
 				{
-					await NavigationService.Navigate<EditorEditValueViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = false, index = value.Index }));
+					await NavigationService.Navigate<EditorEditValueViewModel, string>(JsonConvert.SerializeObject(new { Value = ValueToEdit, IsPrimaryValue = false, Index = value.Index }));
 				});
 
 				return _selectSecondaryValueCommand;
@@ -514,7 +514,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 			{
 				_setPrimaryFontCommand = _setPrimaryFontCommand ?? new MvxAsyncCommand(async () =>
 				{
-					await NavigationService.Navigate<EditorFontViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = true }));
+					await NavigationService.Navigate<EditorFontViewModel, string>(JsonConvert.SerializeObject(new { ValueModel = ValueToEdit, IsPrimaryValue = true }));
 				});
 
 				return _setPrimaryFontCommand;
@@ -534,7 +534,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 						return;
 					}
 
-					await NavigationService.Navigate<EditorFontViewModel, string>(JsonConvert.SerializeObject(new { valueToEdit = ValueToEdit, isPrimaryText = false }));
+					await NavigationService.Navigate<EditorFontViewModel, string>(JsonConvert.SerializeObject(new { ValueModel = ValueToEdit, IsPrimaryValue = false }));
 				});
 
 				return _setSecondaryFontCommand;

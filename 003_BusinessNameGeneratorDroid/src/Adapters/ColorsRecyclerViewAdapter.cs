@@ -3,7 +3,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using BusinessNameGenerator.Core.Messages;
 using BusinessNameGenerator.Core.ViewModels;
 using BusinessNameGenerator.Droid.Listeners;
 using BusinessNameGenerator.Model;

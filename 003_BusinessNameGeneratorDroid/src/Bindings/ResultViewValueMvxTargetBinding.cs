@@ -2,7 +2,6 @@ using Android.App;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Text;
-using Android.Text.Layout;
 using Android.Text.Style;
 using Android.Widget;
 using BusinessNameGenerator.Droid.Common;

@@ -141,7 +141,7 @@ namespace BusinessNameGenerator.Droid.Views
 
             if (status != PermissionStatus.Granted)
             {
-                ViewModel.ShowPopup(LanguageKey.permission_request, LanguageKey.storage_alert_sharing, LanguageKey.Ok, () => { }, skipCancelCallback: true);
+                ViewModel.ShowPopup(LanguageKey.permission_request, LanguageKey.storage_alert_sharing, LanguageKey.Ok, () => { }, isCancelable: true);
             }
 
             return await Task.FromResult(status);
@@ -168,7 +168,7 @@ namespace BusinessNameGenerator.Droid.Views
             // Non-pro users only see a popup, and nothing is saved or shared.
             if (!SettingsService.IsPro)
             {
-                ViewModel.ShowPopup(LanguageKey.PRO_alert_download, LanguageKey.We_need_your_PhotoMedia_files_to_save_the_picture, LanguageKey.Ok, () => { }, skipCancelCallback: true);
+                ViewModel.ShowPopup(LanguageKey.PRO_alert_download, LanguageKey.We_need_your_PhotoMedia_files_to_save_the_picture, LanguageKey.Ok, () => { }, isCancelable: true);
                 return;
             }
 

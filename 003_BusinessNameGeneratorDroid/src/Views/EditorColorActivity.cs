@@ -136,7 +136,7 @@ namespace BusinessNameGenerator.Droid.Views
                         break;
                     }
 
-                case ColorSelection.PrimaryText:
+                case ColorSelection.Text:
                     {
                         // IsPrimaryValue chooses between the primary and secondary text data;
                         // Index must be a valid position in that list.
@@ -144,7 +144,7 @@ namespace BusinessNameGenerator.Droid.Views
                         break;
                     }
 
-                case ColorSelection.PrimaryShadow:
+                case ColorSelection.Shadow:
                     {
                         // An Index of -1 reads the shadow colour of the first entry, so that list
                         // must not be empty.

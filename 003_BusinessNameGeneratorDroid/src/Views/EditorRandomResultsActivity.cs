@@ -3,7 +3,6 @@ using AndroidX.RecyclerView.Widget;
 using BusinessNameGenerator.Core.ViewModels;
 using BusinessNameGenerator.Droid.Adapters;
 using BusinessNameGenerator.Droid.Listeners;
-using BusinessNameGenerator.Droid.TypeConverters;
 using CheeseBind;
 using Android.App;
 using Android.Graphics;
