@@ -59,6 +59,12 @@ namespace BusinessNameGenerator.Tests
             AndroidHost.WaitForIdle();
         }
 
+        protected static void Tap(IMvxCommand command)
+        {
+            command.Execute();
+            AndroidHost.WaitForIdle();
+        }
+
         /// <summary>
         /// Starts the app on a new folder and accepts the privacy policy: the main screen shows.
         /// </summary>
