@@ -89,6 +89,12 @@ namespace Google.Android.Material.Snackbar
 
         private readonly string _text;
         private string _actionText;
+        private Action<View> _action;
+
+        /// <summary>
+        /// The snackbar shown last, for a test to tap its action as a user would.
+        /// </summary>
+        public static Snackbar LastShown { get; private set; }
 
         private Snackbar(string text)
         {
@@ -100,10 +106,17 @@ namespace Google.Android.Material.Snackbar
         public Snackbar SetAction(string text, Action<View> clickHandler)
         {
             _actionText = text;
+            _action = clickHandler;
             return this;
         }
 
-        public void Show() => Console.WriteLine(_actionText == null ? $"[snackbar] {_text}" : $"[snackbar] {_text} ({_actionText})");
+        public void Show()
+        {
+            LastShown = this;
+            Console.WriteLine(_actionText == null ? $"[snackbar] {_text}" : $"[snackbar] {_text} ({_actionText})");
+        }
+
+        public void PerformAction() => _action?.Invoke(null);
 
         public void Dismiss()
         {

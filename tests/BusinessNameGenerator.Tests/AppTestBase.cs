@@ -7,6 +7,7 @@ using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.Platforms.Android.Views;
 using Plugin.InAppBilling;
 using System.Resources;
+using Xunit;
 
 namespace BusinessNameGenerator.Tests
 {
@@ -57,6 +58,19 @@ namespace BusinessNameGenerator.Tests
         {
             await command.ExecuteAsync();
             AndroidHost.WaitForIdle();
+        }
+
+        /// <summary>
+        /// Waits for work the app does in the background (a message handler, a database write).
+        /// </summary>
+        protected static void Until(Func<bool> condition)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (!condition() && DateTime.UtcNow < deadline)
+            {
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
         }
 
         protected static void Tap(IMvxCommand command)

@@ -114,7 +114,7 @@ public class FavoriteViewModel : BaseViewModel
                 IsNoResults = Favorite.Count == 0;
 
                 // When the message only reports a removal already done elsewhere, no second delete
-                // runs, and the undo event still fires.
+                // runs and no undo is offered.
                 var isRemoved = message.IsRemoveFromFavorite;
                 if (isRemoved)
                 {
