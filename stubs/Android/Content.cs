@@ -54,9 +54,12 @@ namespace Android.Content
             }
         }
 
-        public virtual void SetTheme(int resid)
-        {
-        }
+        /// <summary>
+        /// The theme set last (no drawing here, so it only is remembered).
+        /// </summary>
+        public int ThemeResId { get; private set; }
+
+        public virtual void SetTheme(int resid) => ThemeResId = resid;
 
         public const string ConnectivityService = "connectivity";
         public const string InputMethodService = "input_method";

@@ -1,5 +1,5 @@
 // Stand-in for the in-app billing plug-in (no store here): it answers unpaid. No purchase exists and a
-// purchase does not go through; only a test's own call to RecordPurchase puts one in the store.
+// purchase does not go through (the buyer does not pay); only a test's own call to RecordPurchase puts one in the store.
 namespace Plugin.InAppBilling
 {
     public enum ItemType
@@ -115,7 +115,7 @@ namespace Plugin.InAppBilling
             public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesHistoryAsync(ItemType itemType) => Task.FromResult(Recorded());
 
             /// <summary>
-            /// An owned product is refused as already owned; any other purchase is left unpaid, so no purchase comes back.
+            /// An owned product is refused as already owned; any other purchase is left unpaid, as a buyer who cancels.
             /// </summary>
             public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType)
             {
@@ -124,7 +124,7 @@ namespace Plugin.InAppBilling
                     throw new InAppBillingPurchaseException(PurchaseError.AlreadyOwned);
                 }
                 Console.WriteLine($"[billing] purchase of {productId} not paid");
-                return Task.FromResult<InAppBillingPurchase>(null);
+                throw new InAppBillingPurchaseException(PurchaseError.UserCancelled);
             }
 
             public Task<IEnumerable<(string Id, bool Success)>> FinalizePurchaseAsync(params string[] transactionIdentifier) =>

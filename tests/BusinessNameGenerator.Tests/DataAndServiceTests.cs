@@ -78,7 +78,7 @@ namespace BusinessNameGenerator.Tests
             var billing = new BillingService();
 
             Assert.False(await billing.CheckIsProPurchased());
-            Assert.Equal(PurchaseResult.GeneralError, await billing.PurchasePro());
+            Assert.Equal(PurchaseResult.UserCancelled, await billing.PurchasePro());
 
             var purchase = CrossInAppBilling.RecordPurchase("remove_ads");
             Assert.True(await billing.CheckIsProPurchased());

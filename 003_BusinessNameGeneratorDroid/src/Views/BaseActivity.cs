@@ -16,6 +16,8 @@ namespace BusinessNameGenerator.Droid.Views
 
         protected override void OnCreate(Bundle? bundle)
         {
+            // The day or night theme, before any layout is set.
+            AndroidHelper.SetTheme(this);
             base.OnCreate(bundle);
             ViewModel.CloseViewEvent += CloseViewEvent_Handler;
             ViewModel.HideKeyboardEvent += HideKeyboardEvent_Handler;
