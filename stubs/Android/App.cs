@@ -386,6 +386,7 @@ namespace Android.App
         private string _message;
         private string[] _items;
         private bool[] _checked;
+        private int _selected = -1;
         private EventHandler<DialogClickEventArgs> _itemHandler;
         private EventHandler<DialogMultiChoiceClickEventArgs> _multiHandler;
         private readonly Dictionary<int, (string Text, EventHandler<DialogClickEventArgs> Handler)> _buttons = new();
@@ -395,7 +396,7 @@ namespace Android.App
         }
 
         private protected override IEnumerable<string> Describe() => new[] { _title, _message }
-            .Concat(_items?.Select((item, i) => (_checked != null && _checked[i] ? "[x] " : "[ ] ") + item) ?? [])
+            .Concat(_items?.Select((item, i) => (_checked?[i] ?? i == _selected ? "[x] " : "[ ] ") + item) ?? [])
             .Concat(_buttons.OrderByDescending(b => b.Key).Select(b => $"({b.Value.Text})"))
             .Where(t => !string.IsNullOrEmpty(t))
             .Concat(base.Describe());
@@ -426,6 +427,7 @@ namespace Android.App
             }
             else
             {
+                _selected = which;
                 _itemHandler?.Invoke(this, new DialogClickEventArgs(which));
             }
         }
@@ -482,6 +484,7 @@ namespace Android.App
             public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler)
             {
                 _dialog._items = items;
+                _dialog._selected = checkedItem;
                 _dialog._itemHandler = handler;
                 return this;
             }
