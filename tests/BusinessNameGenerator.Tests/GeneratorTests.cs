@@ -111,6 +111,7 @@ namespace BusinessNameGenerator.Tests
 
             Assert.IsType<BusinessGeneratorActivity>(Screen);
             var generator = ViewModel<BusinessGeneratorViewModel>();
+            Until(() => generator.Results != null);
             var art = JsonConvert.DeserializeObject<List<string>>(DataLoader.GetData("category_art")).Select(x => x.ToLower()).ToList();
             var names = Names(generator.Results).Select(Name).ToList();
             Assert.NotEmpty(names);
