@@ -3,6 +3,7 @@
 // no navigation is pending, and tells what the screen shows.
 using System.Reflection;
 using Android.App;
+using BusinessNameGenerator.Model;
 using Google.Android.Material.Tabs;
 using MvvmCross;
 using MvvmCross.Navigation;
@@ -54,7 +55,23 @@ namespace BusinessNameGenerator.Host
             var tabLayoutId = activity == null ? -1 : TabLayoutId(activity);
             var tabLayout = tabLayoutId == -1 ? null : activity.Window.DecorView.FindViewById<TabLayout>(tabLayoutId);
             var tabs = tabLayout == null ? string.Empty : " tabs: " + string.Join(", ", Enumerable.Range(0, tabLayout.TabCount).Select(i => tabLayout.GetTabAt(i).Text));
-            return $"[screen] {activity?.GetType().Name} ({viewModel?.GetType().Name}) \"{activity?.Title}\"{tabs}";
+            return $"[screen] {activity?.GetType().Name} ({viewModel?.GetType().Name}) \"{activity?.Title}\"{tabs}{DescribeList(viewModel)}";
+        }
+
+        /// <summary>
+        /// The first rows of the screen's list of names, as the list would show them.
+        /// </summary>
+        private static string DescribeList(object viewModel)
+        {
+            var rows = viewModel?.GetType().GetProperty("Results")?.GetValue(viewModel) as IEnumerable<BaseResultModel>;
+            if (rows == null)
+            {
+                return string.Empty;
+            }
+            var shown = rows.Take(12).Select(r => r is ResultModel result
+                ? string.Join(" ", result.Value.PrimaryTextData.Concat(result.Value.SecondaryTextData).Select(x => x.Text).Where(x => x.Length > 0))
+                : "(ad)");
+            return $"\n[list] {rows.Count()} rows: {string.Join(", ", shown)}";
         }
 
         private static int TabLayoutId(Activity activity) =>
