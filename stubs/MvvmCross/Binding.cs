@@ -38,8 +38,6 @@ namespace MvvmCross.Binding.Bindings.Target
 
         public virtual MvvmCross.Binding.MvxBindingMode DefaultMode => MvvmCross.Binding.MvxBindingMode.OneWay;
 
-        public Type TargetValueType => typeof(TValue);
-
         public void SetValue(object value) => SetValue((TValue)value);
 
         protected abstract void SetValue(TValue value);

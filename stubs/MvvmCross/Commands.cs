@@ -33,13 +33,14 @@ namespace MvvmCross.Commands
             _canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// No command here changes whether it can run, so nothing is ever raised.
+        /// </summary>
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
         public bool CanExecute() => CanExecute(null);
 
         public bool CanExecute(object parameter) => _canExecute == null || _canExecute(parameter);
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public class MvxCommand : MvxCommandBase, IMvxCommand

@@ -35,7 +35,6 @@ namespace MvvmCross.ViewModels
         void ViewDisappearing();
         void ViewDisappeared();
         void ViewDestroy(bool viewFinishing = true);
-        void SaveState(IMvxBundle bundle);
     }
 
     public interface IMvxViewModel<in TParameter> : IMvxViewModel
@@ -93,8 +92,6 @@ namespace MvvmCross.ViewModels
         public virtual void ViewDisappeared() { }
         public virtual void ViewDestroy(bool viewFinishing = true) { }
 
-        public void SaveState(IMvxBundle bundle) => SaveStateToBundle(bundle);
-
         protected virtual void SaveStateToBundle(IMvxBundle bundle) { }
     }
 
@@ -148,12 +145,7 @@ namespace MvvmCross.ViewModels
             assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructors().Any());
     }
 
-    public interface IMvxAppStart
-    {
-        Task StartAsync(object hint = null);
-    }
-
-    public abstract class MvxAppStart : IMvxAppStart
+    public abstract class MvxAppStart
     {
         protected MvxAppStart(IMvxApplication application, IMvxNavigationService navigationService)
         {
@@ -163,8 +155,6 @@ namespace MvvmCross.ViewModels
 
         protected IMvxApplication Application { get; }
         protected IMvxNavigationService NavigationService { get; }
-
-        public Task StartAsync(object hint = null) => NavigateToFirstViewModel(hint);
 
         protected abstract Task NavigateToFirstViewModel(object hint = null);
     }
