@@ -168,6 +168,21 @@ namespace BusinessNameGenerator.Tests
         }
 
         [Fact]
+        public async Task TextStyle_OfOneWord_WeightsComeFromItsOwnFont_RestoreBringsTheWeightBack()
+        {
+            var editor = await Edit("GoodBrand", pro: true);
+            await editor.SelectPrimaryValueCommand.ExecuteAsync(editor.PrimaryValues[1]);
+            AndroidHost.WaitForIdle();
+            var style = await Open<EditorTextStyleViewModel>(ViewModel<EditorEditValueViewModel>().SetStyleCommand);
+            var weight = style.FontIndex;
+
+            Slider(Id.sld_font_weight).Value = 1;
+            Assert.Equal((Font.Montserrat_Medium, "Mosk"), (style.ValueToEdit.PrimaryTextData[0].Font, style.ValueToEdit.PrimaryTextData[1].Font.ToString().Split('_')[0]));
+            Assert.True(Screen.PerformOptionsItemSelected(Id.action_restore));
+            Assert.Equal((weight, Font.Mosk_SemiBold), (style.FontIndex, style.ValueToEdit.PrimaryTextData[1].Font));
+        }
+
+        [Fact]
         public async Task AddAWord_JoinsTheLineInTheLastWordsFontAndColour_ItsStyleIsProOnly()
         {
             var editor = await Edit("Good");
@@ -241,6 +256,20 @@ namespace BusinessNameGenerator.Tests
             Until(() => Output.Contains("[intent] chooser"));
             Assert.Contains("[media] image", Output);
             Assert.Contains($"[intent] chooser \"{Text(LanguageKey.share_image)}\": android.intent.action.SEND image/jpeg", Output);
+        }
+
+        [Fact]
+        public async Task Pro_RandomRestyle_OfANameWhoseSecondWordWasCleared_StillListsTheVariants()
+        {
+            var editor = await Edit("Good", pro: true);
+            await editor.SelectSecondaryValueCommand.ExecuteAsync(editor.SecondaryValues[0]);
+            AndroidHost.WaitForIdle();
+            var edit = ViewModel<EditorEditValueViewModel>();
+            edit.Text = "";
+            Save<EditorActivity>(edit.SaveCommand);
+
+            var random = await Open<EditorRandomResultsViewModel>(editor.RandomStyleCommand);
+            Assert.Equal(21, random.Results.Count);
         }
 
         [Fact]

@@ -110,7 +110,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         firstWord = mergableWords.OrderBy(x => Guid.NewGuid()).First();
                     }
                     // no similar word, merge it with the first one
-                    else if (random.NextDouble() < 5)
+                    else if (random.NextDouble() < 0.5)
                     {
                         bool rhymed = false;
 

@@ -87,6 +87,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                     allNames = allNames.OrderBy(x => Guid.NewGuid()).ToList();
                     skip = 0;
                     sentNames = allNames.Skip(skip).Take(30).ToList();
+                    skip += 30;
                 }
 
                 foreach (string name in sentNames)

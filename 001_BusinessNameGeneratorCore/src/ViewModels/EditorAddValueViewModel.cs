@@ -59,9 +59,9 @@ namespace BusinessNameGenerator.Core.ViewModels
             // The count includes the blank word added below. For example, 2 existing words give
             // ValuesCount 3 and the position starts at 2, the end.
             ValuesCount = isPrimaryValue ? ValueToEdit.PrimaryTextData.Count : ValueToEdit.SecondaryTextData.Count;
-            // Position can only be chosen when there is more than one secondary slot; primary text
-            // always allows it.
-            IsPositionVisible = isPrimaryValue || ValuesCount > 1;
+            // Position can only be chosen when there is more than one secondary slot, the blank one
+            // added below included; primary text always allows it.
+            IsPositionVisible = isPrimaryValue || ValuesCount > 0;
             currentTextColor = parametersList[nameof(Color)].ToObject<Color>();
             TextColor = currentTextColor;
             font = parametersList["Font"].ToObject<Font>();

@@ -178,7 +178,7 @@ namespace BusinessNameGenerator.Core.ViewModels
             var temp = Results.ToList();
             // Reuses the existing preview objects and sets their flags. The collection is replaced
             // so the view re-binds.
-            temp.ForEach(x => x.IsSelected = x.Font == font);
+            allFonts.ForEach(x => x.IsSelected = x.Font == font);
             Results = new MvxObservableCollection<FontModel>(temp);
 
 
@@ -225,7 +225,8 @@ namespace BusinessNameGenerator.Core.ViewModels
         public IMvxCommand ContinueCommand => _continueCommand ??= new MvxCommand(() =>
         {
             var temp = Results.ToList();
-            temp.ForEach(x =>
+            // Every font is marked, not only those the search shows, so no other stays selected.
+            allFonts.ForEach(x =>
             {
                 if (index != -1)
                 {

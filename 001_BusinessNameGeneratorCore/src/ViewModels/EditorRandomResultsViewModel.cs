@@ -81,9 +81,9 @@ namespace BusinessNameGenerator.Core.ViewModels
 
                     if (value.SecondaryTextData != null)
                     {
-                        // Secondary entries are not checked for empty text, and Text[0] needs at
-                        // least one character.
-                        foreach (var textData in value.SecondaryTextData)
+                        // Empty secondary entries are dropped as the primary ones are, since
+                        // Text[0] needs at least one character.
+                        foreach (var textData in value.SecondaryTextData.Where(x => !string.IsNullOrEmpty(x.Text)))
                         {
                             var text = string.Empty;
                             switch (random.Next(100) <= 50 ? TextSize.UpperCase : TextSize.Normal)

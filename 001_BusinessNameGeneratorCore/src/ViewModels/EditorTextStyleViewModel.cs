@@ -165,6 +165,11 @@ namespace BusinessNameGenerator.Core.ViewModels
                 ShadowY = isPrimaryValue ? ValueToEdit.PrimaryTextData[0].ShadowY : ValueToEdit.SecondaryTextData[0].ShadowY;
                 ShadowColor = isPrimaryValue ? ValueToEdit.PrimaryTextData[0].ShadowColor : ValueToEdit.SecondaryTextData[0].ShadowColor;
             }
+
+            // The weight slider goes back to the original font. The field is written directly, as
+            // the fresh copy already holds that font.
+            _fontIndex = fonts.IndexOf(isPrimaryValue ? ValueToEdit.PrimaryTextData[Math.Max(index, 0)].Font : ValueToEdit.SecondaryTextData[Math.Max(index, 0)].Font) + 1;
+            RaisePropertyChanged(nameof(FontIndex));
         }
 
         private IMvxAsyncCommand _setShadowColorCommand;
