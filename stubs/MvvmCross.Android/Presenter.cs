@@ -201,7 +201,8 @@ namespace MvvmCross.Platforms.Android.Presenters
         }
 
         /// <summary>
-        /// Ends a finishing activity (with its tabs) and brings back the one below it.
+        /// Ends a finishing activity (with its tabs) and brings back the one below it. As on a
+        /// device, the one below resumes before the finishing one stops and is destroyed.
         /// </summary>
         private void Finish(Activity activity)
         {
@@ -215,6 +216,16 @@ namespace MvvmCross.Platforms.Android.Presenters
                 if (wasTop)
                 {
                     activity.PerformPause();
+                }
+                var top = _stack.LastOrDefault();
+                if (wasTop && top != null && !_clearing)
+                {
+                    top.PerformStart();
+                    top.PerformResume();
+                    Console.WriteLine($"[screen] {top.GetType().Name} ({(top as IMvxAndroidView)?.ViewModelInstance?.GetType().Name})");
+                }
+                if (wasTop)
+                {
                     activity.PerformStop();
                 }
                 foreach (var tab in _tabs.Where(t => t.Host == activity).ToList())
@@ -224,13 +235,6 @@ namespace MvvmCross.Platforms.Android.Presenters
                     _tabs.Remove(tab);
                 }
                 activity.PerformDestroy();
-                var top = _stack.LastOrDefault();
-                if (wasTop && top != null && !_clearing)
-                {
-                    top.PerformStart();
-                    top.PerformResume();
-                    Console.WriteLine($"[screen] {top.GetType().Name} ({(top as IMvxAndroidView)?.ViewModelInstance?.GetType().Name})");
-                }
             }
         }
     }

@@ -1,4 +1,5 @@
-// Stand-in for Play Core in-app updates (no Play Store here): the update check succeeds and reports no update available.
+// Stand-in for Play Core in-app updates (no Play Store here): the update check succeeds and reports no update available,
+// unless a test plays a device without store services.
 using Android.App;
 using Android.Content;
 
@@ -38,7 +39,12 @@ namespace Xamarin.Google.Android.Play.Core.AppUpdate
 
     public static class AppUpdateManagerFactory
     {
-        public static IAppUpdateManager Create(Context context) => new AppUpdateManager();
+        /// <summary>
+        /// Set by a test: the device has no store services, so creating the manager throws.
+        /// </summary>
+        public static bool StoreServicesUnavailable { get; set; }
+
+        public static IAppUpdateManager Create(Context context) => StoreServicesUnavailable ? throw new InvalidOperationException("Store services unavailable.") : new AppUpdateManager();
 
         private sealed class AppUpdateManager : Java.Lang.Object, IAppUpdateManager
         {

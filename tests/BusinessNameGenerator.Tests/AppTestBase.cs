@@ -27,6 +27,7 @@ namespace BusinessNameGenerator.Tests
             Environment.SetEnvironmentVariable("BNG_DATA_DIR", Folder);
             Console.SetOut(TextWriter.Synchronized(_output));
             Android.Net.ConnectivityManager.Online = true;
+            Xamarin.Google.Android.Play.Core.AppUpdate.AppUpdateManagerFactory.StoreServicesUnavailable = false;
             CrossInAppBilling.ClearPurchases();
         }
 

@@ -1,6 +1,8 @@
 using Android.App;
 using BusinessNameGenerator.Core.ViewModels;
 using BusinessNameGenerator.DataAccess;
+using BusinessNameGenerator.Droid.Common;
+using BusinessNameGenerator.Droid.Views;
 using BusinessNameGenerator.Host;
 using BusinessNameGenerator.Model;
 using Google.Android.Material.Snackbar;
@@ -83,6 +85,41 @@ namespace BusinessNameGenerator.Tests
             favorites.Favorite.First(f => f.SecondaryText == "Brand").CopyCommand.Execute();
             Assert.Contains("[clipboard] Good Brand", Output);
             Assert.Contains($"[toast] {Text(LanguageKey.Name)} 'Good Brand' {Text(LanguageKey.Copy)}", Output);
+        }
+
+        /// <summary>
+        /// An interstitial that shows at once and is closed by the user.
+        /// </summary>
+        private sealed class ClosedAd : Android.Gms.Ads.Interstitial.InterstitialAd
+        {
+            public Activity ShownOn { get; private set; }
+
+            public override void Show(Activity activity)
+            {
+                ShownOn = activity;
+                FullScreenContentCallback.OnAdShowedFullScreenContent();
+                FullScreenContentCallback.OnAdDismissedFullScreenContent();
+            }
+        }
+
+        [Fact]
+        public async Task BackFromTheEditor_OpeningAFavouriteAgain_TheAdShowsOverTheMainScreen_ThenTheEditorOpens()
+        {
+            await StartOnMainScreen();
+            var main = Screen;
+            Tab<FavoriteViewModel>().ItemClickCommand.Execute(Tab<FavoriteViewModel>().Favorite[0]);
+            AndroidHost.WaitForIdle();
+            Screen.OnBackPressed();
+            AndroidHost.WaitForIdle();
+            Assert.Same(main, Screen);
+            var ad = new ClosedAd();
+            InterstitialAdManager.InterstitialAd = ad;
+
+            Tab<FavoriteViewModel>().ItemClickCommand.Execute(Tab<FavoriteViewModel>().Favorite[0]);
+            AndroidHost.WaitForIdle();
+
+            Assert.Same(main, ad.ShownOn);
+            Assert.IsType<EditorActivity>(Screen);
         }
 
         [Fact]

@@ -46,6 +46,16 @@ namespace BusinessNameGenerator.Tests
         }
 
         [Fact]
+        public void NoStoreServicesForTheUpdateCheck_TheLauncherStillMovesOn()
+        {
+            Xamarin.Google.Android.Play.Core.AppUpdate.AppUpdateManagerFactory.StoreServicesUnavailable = true;
+
+            Start();
+
+            Assert.IsType<PrivacyActivity>(Screen);
+        }
+
+        [Fact]
         public async Task Offline_MainScreenShowsTheConnectionPopup_RetryShowsItAgainWhileOffline()
         {
             await StartOnMainScreen();

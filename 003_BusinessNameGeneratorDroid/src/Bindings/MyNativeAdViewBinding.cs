@@ -41,17 +41,19 @@ namespace BusinessNameGenerator.Droid.Bindings
 
             try
             {
-                // An empty container gets the next pooled ad, which is remembered under this row's
-                // id.
+                // A container collapsed for an earlier row shows again; it collapses below when no
+                // ad is available.
+                Target.Visibility = Android.Views.ViewStates.Visible;
+
+                // An empty container gets the ad already remembered under this row's id, else the
+                // next pooled ad, which is remembered under that id.
                 if (Target.ChildCount == 0)
                 {
-                    var ad = MainApplication.NativeAdManager.GetAd();
+                    var ad = MainApplication.NativeAdManager.CachedAds.ContainsKey(uuid) ? MainApplication.NativeAdManager.CachedAds[uuid] : MainApplication.NativeAdManager.GetAd();
 
                     if (ad is not null)
                     {
-                        // Add throws if the id already has an ad. The catch below logs it, and the
-                        // container is left unchanged.
-                        MainApplication.NativeAdManager.CachedAds.Add(uuid, ad);
+                        MainApplication.NativeAdManager.CachedAds[uuid] = ad;
 
                         Target.RemoveAllViews();
                         Target.AddView(new MyNativeAdView(Context, ad));

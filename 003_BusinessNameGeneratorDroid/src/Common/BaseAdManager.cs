@@ -62,9 +62,12 @@ namespace BusinessNameGenerator.Droid.Common
 
         public void OnActivityDestroyed(Activity activity)
         {
-            // This is cleared when any activity is destroyed. currentActivity stays null until the
-            // next start or resume.
-            currentActivity = null;
+            // This is cleared only when the tracked activity is destroyed, not when one finished
+            // below it is; then currentActivity stays null until the next start or resume.
+            if (currentActivity == activity)
+            {
+                currentActivity = null;
+            }
         }
 
         public void OnActivityResumed(Activity activity)

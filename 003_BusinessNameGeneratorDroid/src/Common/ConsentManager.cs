@@ -89,11 +89,12 @@ namespace BusinessNameGenerator.Droid.Common
 
             switch (UserMessagingPlatform.GetConsentInformation(_context).ConsentStatus)
             {
-                case 2:
                 case 3:
-                    // "0" is the value GetAdRequest treats as consent.
+                    // "0" is the value GetAdRequest treats as consent; only an obtained consent
+                    // gives it, a status still "required" does not.
                     SettingsService.Npa = "0";
                     break;
+                case 2:
                 default:
                     SettingsService.Npa = "1";
                     break;

@@ -32,9 +32,9 @@ namespace BusinessNameGenerator.Droid.Common
             // A paint without a typeface counts as style 0, so nothing is faked.
             var oldStyle = (int)(paint.Typeface?.Style ?? 0);
 
-            // Only styles set on both the current paint typeface and the new one are faked. For
-            // example, Bold|Italic on the paint and Bold on the typeface gives Bold.
-            var fakeStyle = oldStyle & (int)tf.Style;
+            // Only styles the paint asks for and the new typeface lacks are faked. For example,
+            // Bold|Italic on the paint and Bold on the typeface gives Italic.
+            var fakeStyle = oldStyle & ~(int)tf.Style;
 
             if ((fakeStyle & (int)TypefaceStyle.Bold) == (int)TypefaceStyle.Bold)
             {

@@ -115,16 +115,16 @@ namespace BusinessNameGenerator.Droid.Services
         {
             try
             {
-                // IsShowing is checked before hopping to the UI thread, so a Show whose callback
-                // has not run yet is not dismissed.
-                if (dialog != null && dialog.IsShowing)
-                {
-                    var activity = CrossCurrentActivity.Current.Activity;
-                    activity.RunOnUiThread(() =>
+                // IsShowing is checked on the UI thread, after any Show posted before, so a Show
+                // whose callback had not run yet is dismissed too.
+                var activity = CrossCurrentActivity.Current.Activity;
+                activity.RunOnUiThread(() =>
+                                       {
+                                           if (dialog != null && dialog.IsShowing)
                                            {
                                                dialog.Dismiss();
-                                           });
-                }
+                                           }
+                                       });
             }
             catch (Exception ex)
             {

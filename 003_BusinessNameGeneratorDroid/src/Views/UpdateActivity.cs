@@ -59,7 +59,9 @@ namespace BusinessNameGenerator.Droid.Views
             }
             catch (System.Exception ex)
             {
+                // As with a failed check, the app goes on.
                 Android.Util.Log.Error(TAG, ex.Message);
+                Conitinue();
             }
         }
 
