@@ -14,16 +14,16 @@ namespace BusinessNameGenerator.Tests
         public void EveryUsedLanguageKeyHasAText()
         {
             var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (root != null && !Directory.Exists(Path.Combine(root.FullName, "001_BusinessNameGeneratorCore")))
+            while (root != null && !Directory.Exists(Path.Combine(root.FullName, "BusinessNameGenerator.Core")))
             {
                 root = root.Parent;
             }
             Assert.NotNull(root);
 
             // FavoriteDetailsViewModel and GeneratorViewModel are old files outside the build.
-            var files = Directory.GetFiles(Path.Combine(root.FullName, "001_BusinessNameGeneratorCore", "src", "ViewModels"), "*.cs")
+            var files = Directory.GetFiles(Path.Combine(root.FullName, "BusinessNameGenerator.Core", "ViewModels"), "*.cs")
                 .Where(f => Path.GetFileName(f) is not ("FavoriteDetailsViewModel.cs" or "GeneratorViewModel.cs"))
-                .Concat(Directory.GetFiles(Path.Combine(root.FullName, "003_BusinessNameGeneratorDroid", "src"), "*.cs", SearchOption.AllDirectories));
+                .Concat(Directory.GetFiles(Path.Combine(root.FullName, "BusinessNameGenerator.Droid"), "*.cs", SearchOption.AllDirectories));
 
             var names = files
                 .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"LanguageKey\.(\w+)").Select(m => m.Groups[1].Value))
