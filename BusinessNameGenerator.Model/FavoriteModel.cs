@@ -10,7 +10,7 @@ namespace BusinessNameGenerator.Model
     {
         private readonly IMvxMessenger _messenger;
 
-        private IMvxCommand _nextCommand;
+        private IMvxCommand _deleteCommand;
         private IMvxCommand _copyCommand;
 
         FavoriteEntity _entity;
@@ -59,7 +59,7 @@ namespace BusinessNameGenerator.Model
         }
 
         public IMvxCommand DeleteCommand =>
-            _nextCommand ?? (_nextCommand = new MvxCommand(() => _messenger.Publish(new RemoveFavoriteMessage(this, Entity, true))));
+            _deleteCommand ?? (_deleteCommand = new MvxCommand(() => _messenger.Publish(new RemoveFavoriteMessage(this, Entity, true))));
 
         public IMvxCommand CopyCommand =>
             _copyCommand ?? (_copyCommand = new MvxCommand(() => _messenger.Publish(new CopyMessage(this, PrimaryText + " " + SecondaryText))));

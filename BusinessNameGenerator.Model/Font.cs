@@ -1,0 +1,172 @@
+namespace BusinessNameGenerator.Model
+{
+    /// <summary>
+    /// Each member's trailing comment records its implicit integer value, so new fonts go at the
+    /// end and existing ones are never reordered or removed, or any stored or passed numeric font
+    /// value would map to a different font.
+    /// </summary>
+    public enum Font
+    {
+        Aileron_UltraLight, //0
+        Aileron_Thin, //1
+        Aileron_Light, //2
+        Aileron_Regular, //3
+        Aileron_SemiBold, //4
+        Aileron_Bold, //5
+        Aileron_Heavy, //6
+        Aileron_Black, //7
+        Anders_Regular, //8
+        AnsleyDisplay_Inline, //9
+        AnsleyDisplay_Regular, //10
+        AnsleyDisplay_Bold, //11
+        AnsleyDisplay_Black, //12
+        Aqua_Regular, //13
+        Azonix_Regular, //14
+        Barbaro_Regular, //15
+        BebasNeue_Thin, //16
+        BebasNeue_Light, //17
+        BebasNeue_Book, //18
+        BebasNeue_Regular, //19
+        BebasNeue_Bold, //20
+        Blowbrush_Bold, //21
+        Cabana_Regular, //22
+        CurrentRegular_Bold, //23
+        Deserta_Bold, //24
+        EliantoRegular_Bold, //25
+        FARRAY_Bold, //26
+        FenixStd_Bold, //27
+        FignoRegular_Bold, //28
+        Frizon_Bold, //29
+        HalloSans_Regular, //30
+        HalloSans_Black, //31
+        HalloSans_Light, //32
+        Koliko_Bold, //33
+        Koliko_Light, //34
+        Koliko_Regular, //35
+        LeagueSpartan_Black, //36
+        LeagueSpartan_Bold, //37
+        LeagueSpartan_ExtraBold, //38
+        LeagueSpartan_ExtraLight, //39
+        LeagueSpartan_Light, //40
+        LeagueSpartan_Medium, //41
+        LeagueSpartan_Regular, //42
+        LeagueSpartan_SemiBold, //43
+        Lumberjack_Bold, //44
+        LumberjackInlineRough_Bold, //45
+        LumberjackRough_Bold, //46
+        MANIFESTO_Regular, //47
+        MAXWELL_Bold, //48
+        MAXWELL_Light, //49
+        MAXWELL_Regular, //50
+        ModerneSansFont_Regular, //51
+        Mohave_Bold, //52
+        Mohave_Light, //53
+        Mohave_Medium, //54
+        Mohave_Regular, //55
+        Montserrat_Bold, //56
+        Montserrat_Regular, //57
+        Montserrat_Black, //58
+        Montserrat_ExtraBold, //59
+        Montserrat_ExtraLight, //60
+        Montserrat_Light, //61
+        Montserrat_Medium, //62
+        Montserrat_SemiBold, //63
+        Montserrat_Thin, //64
+        Morganite_Black, //65
+        Morganite_Bold, //66
+        Morganite_Light, //67
+        Morganite_Medium, //68
+        Mosk_Bold, //69
+        Mosk_ExtraBold, //70
+        Mosk_ExtraLight, //71
+        Mosk_Light, //72
+        Mosk_Medium, //73
+        Mosk_Normal, //74
+        Mosk_SemiBold, //75
+        Mosk_Thin, //76
+        Mosk_UltraBold, //77
+        Nelda_Regular, //78
+        Nikea_Bold, //79
+        Norwester_Bold, //80
+        Orkney_Bold, //81
+        Orkney_Light, //82
+        Orkney_Medium, //83
+        Orkney_Regular, //84
+        PeaceSans_Bold, //85
+        PlovdivDisplay_Bold, //86
+        PlovdivDisplay_Light, //87
+        PlovdivDisplay_Regular, //88
+        PlovdivMainaMode_Light, //89
+        PlovdivPictograms_ExtraLight, //90
+        PlovdivSans_Regular, //91
+        PlovdivScript_Regular, //92
+        Royals_Regular, //93
+        RoyalsRush_Regular, //94
+        Slot_Regular, //95
+        Timber_Regular, //96
+        Track_Regular, //97
+        Zaio_Regular, //98
+        /// <summary>
+        /// From here several members carry no weight suffix; the name is used as it stands.
+        /// </summary>
+        Rainbay, //99
+        UbuntuSans_Bold, //100
+        UbuntuSans_ExtraBold, //101
+        UbuntuSans_ExtraLight, //102
+        UbuntuSans_Light, //103
+        UbuntuSans_Medium, //104
+        UbuntuSans_Regular, //105
+        UbuntuSans_SemiBold, //106
+        UbuntuSans_Thin, //107
+        Reedo_Bold, //108
+        Reedo_Regular, //109
+        WhiteNT_Bold, //110
+        Santuy, //111
+        Roundo_Bold, //112
+        Roundo_ExtraLight, //113
+        Roundo_Light, //114
+        Roundo_Medium, //115
+        Roundo_Regular, //116
+        Roundo_SemiBold, //117
+        ScienceGothic, //118
+        Stopbuck, //119
+        Sunday_Thin, //120
+        TarunoWide, //121
+        Tostada, //122
+        Ghetto, //123
+        Gothica_Bold, //124
+        Gothica_Book, //125
+        Grames, //126
+        Hitmo_Black, //127
+        Hitmo_Bold, //128
+        Hitmo_Light, //129
+        Hitmo_Regular, //130
+        Impasse, //131
+        Impasse_Bold, //132
+        Kido_Bold, //133
+        Kido_Medium, //134
+        Kido_Regular, //135
+        KidsDraw, //136
+        /// <summary>
+        /// The numbering continues unbroken here; Leporid is 137 even though the spacing before its
+        /// comment differs.
+        /// </summary>
+        Leporid,//137
+        Motorblock,//138
+        QTFrank,//139
+        Aguante, //140
+        Angeline, //141
+        Barracuda_Bold, //142
+        Barracuda_Light, //143
+        Barracuda_Regular, //144
+        Combat, //145
+        CrackerBanana, //146
+        CrossedOut, //147
+        EazyChat, //148
+        /// <summary>
+        /// The last member is 149, so the enum holds 150 values; a range check or random pick over
+        /// fonts should use that count, not a hard-coded bound.
+        /// </summary>
+        Farringdon_Bold, //149
+    }
+}

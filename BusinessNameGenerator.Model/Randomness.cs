@@ -1,0 +1,9 @@
+namespace BusinessNameGenerator.Model
+{
+    public enum Randomness
+    {
+        Low,
+        Medium,
+        High
+    }
+}

@@ -1,0 +1,7 @@
+namespace BusinessNameGenerator.Model
+{
+    public enum WordType
+    {
+        Noun, Verb, Adjective
+    }
+}
