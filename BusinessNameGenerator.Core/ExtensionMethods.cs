@@ -6,7 +6,7 @@ namespace BusinessNameGenerator.Core
         /// A leading underscore marks text that is attached after a word; the method throws on
         /// null.
         /// </summary>
-        public static bool IsSufix(this string str)
+        public static bool IsSuffix(this string str)
         {
             return str.StartsWith("_");
         }

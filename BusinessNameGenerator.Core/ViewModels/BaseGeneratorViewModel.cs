@@ -20,7 +20,7 @@ namespace BusinessNameGenerator.Core.ViewModels
         protected static Style selectedModelStyle;
 
         protected List<string> brandNames;
-        protected List<string> sufixes;
+        protected List<string> suffixes;
         protected KeywordModel keywords;
         protected KeywordModel categoryKeywords;
         protected List<Font> fonts;
@@ -110,13 +110,13 @@ namespace BusinessNameGenerator.Core.ViewModels
         protected virtual void AddEvocativeResult(ref List<ResultModel> results) { }
 
         /// <summary>
-        /// Each call rereads and reshuffles the shared word lists, so brandNames and sufixes come
+        /// Each call rereads and reshuffles the shared word lists, so brandNames and suffixes come
         /// out in a different order every time.
         /// </summary>
         protected virtual void InitData()
         {
             brandNames = JsonConvert.DeserializeObject<List<string>>(DataLoader.GetData("brand_names")).OrderBy(x => Guid.NewGuid()).ToList();
-            sufixes = JsonConvert.DeserializeObject<List<string>>(DataLoader.GetData("sufix")).OrderBy(x => Guid.NewGuid()).ToList();
+            suffixes = JsonConvert.DeserializeObject<List<string>>(DataLoader.GetData("sufix")).OrderBy(x => Guid.NewGuid()).ToList();
             keywords = JsonConvert.DeserializeObject<KeywordModel>(DataLoader.GetData("keywords"));
 
             // A category with no case here leaves categoryKeywords as it was, which is null if

@@ -78,13 +78,13 @@ namespace BusinessNameGenerator.Core.ViewModels
 
                         // The shorter word goes first. For example, "go" and "flow" give "goflow";
                         // on equal lengths, the rhyme goes first.
-                        string word1 = firstWord.Length < word.Length ? firstWord + word : word + firstWord;
+                        string rhymedWord = firstWord.Length < word.Length ? firstWord + word : word + firstWord;
                         // A rhymed pair is used only once. A repeat falls through to a plain merge
                         // below.
-                        if (!usedRhymedWords.Contains(word1))
+                        if (!usedRhymedWords.Contains(rhymedWord))
                         {
-                            firstWord = word1;
-                            usedRhymedWords.Add(word1);
+                            firstWord = rhymedWord;
+                            usedRhymedWords.Add(rhymedWord);
                             rhymed = true;
                         }
                     }
@@ -120,11 +120,11 @@ namespace BusinessNameGenerator.Core.ViewModels
                         {
                             string word = rhymingWords.OrderBy(x => Guid.NewGuid()).First();
 
-                            string word1 = firstWord.Length < word.Length ? firstWord + word : word + firstWord;
-                            if (!usedRhymedWords.Contains(word1))
+                            string rhymedWord = firstWord.Length < word.Length ? firstWord + word : word + firstWord;
+                            if (!usedRhymedWords.Contains(rhymedWord))
                             {
-                                firstWord = word1;
-                                usedRhymedWords.Add(word1);
+                                firstWord = rhymedWord;
+                                usedRhymedWords.Add(rhymedWord);
                                 rhymed = true;
                             }
                         }
@@ -160,8 +160,8 @@ namespace BusinessNameGenerator.Core.ViewModels
                 // character equals the word's last letter is skipped, to avoid doubled letters;
                 // for example, "cool" never gets "_ly". FirstOrDefault yields null if every suffix
                 // is excluded.
-                var sufix = sufixes.Where(x => x[1] != firstWord.ToCharArray().Last()).OrderBy(x => Guid.NewGuid()).FirstOrDefault();
-                firstWord = sufix.Replace("_", firstWord);
+                var suffix = suffixes.Where(x => x[1] != firstWord.ToCharArray().Last()).OrderBy(x => Guid.NewGuid()).FirstOrDefault();
+                firstWord = suffix.Replace("_", firstWord);
 
             }
 

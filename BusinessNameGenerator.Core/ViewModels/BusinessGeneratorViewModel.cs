@@ -139,14 +139,14 @@ namespace BusinessNameGenerator.Core.ViewModels
                 value = char.ToUpper(list[0][0]) + list[0].ToLower().Substring(1) + " " + char.ToUpper(list[1][0]) + list[1].ToLower().Substring(1);
             else
             {
-                string tmp = string.Empty;
+                string titleCased = string.Empty;
 
                 list.ForEach(x =>
                 {
-                    tmp += $" {char.ToUpper(x[0]) + x.ToLower().Substring(1)}";
+                    titleCased += $" {char.ToUpper(x[0]) + x.ToLower().Substring(1)}";
                 });
 
-                value = tmp.Trim();
+                value = titleCased.Trim();
             }
         }
 

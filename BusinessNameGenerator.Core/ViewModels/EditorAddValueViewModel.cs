@@ -52,19 +52,19 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         public override void SpecificPrepare(string parameter)
         {
-            var parametersList = JsonConvert.DeserializeObject<JObject>(parameter);
-            value = parametersList["Value"].ToObject<ValueModel>();
+            var json = JsonConvert.DeserializeObject<JObject>(parameter);
+            value = json["Value"].ToObject<ValueModel>();
             ValueToEdit = JsonConvert.DeserializeObject<ValueModel>(JsonConvert.SerializeObject(value));
-            isPrimaryValue = parametersList["IsPrimaryValue"].ToObject<bool>();
+            isPrimaryValue = json["IsPrimaryValue"].ToObject<bool>();
             // The count includes the blank word added below. For example, 2 existing words give
             // ValuesCount 3 and the position starts at 2, the end.
             ValuesCount = isPrimaryValue ? ValueToEdit.PrimaryTextData.Count : ValueToEdit.SecondaryTextData.Count;
             // Position can only be chosen when there is more than one secondary slot, the blank one
             // added below included; primary text always allows it.
             IsPositionVisible = isPrimaryValue || ValuesCount > 0;
-            currentTextColor = parametersList[nameof(Color)].ToObject<Color>();
+            currentTextColor = json[nameof(Color)].ToObject<Color>();
             TextColor = currentTextColor;
-            font = parametersList["Font"].ToObject<Font>();
+            font = json["Font"].ToObject<Font>();
 
             if (isPrimaryValue)
             {
@@ -310,15 +310,15 @@ namespace BusinessNameGenerator.Core.ViewModels
                 {
                     // The word is moved from the old index to the new one. This runs before the
                     // field changes, so Position still holds the old index.
-                    var veriable = ValueToEdit.PrimaryTextData[(int)Position];
+                    var selectedTextData = ValueToEdit.PrimaryTextData[(int)Position];
                     ValueToEdit.PrimaryTextData.RemoveAt((int)Position);
-                    ValueToEdit.PrimaryTextData.Insert((int)value, veriable);
+                    ValueToEdit.PrimaryTextData.Insert((int)value, selectedTextData);
                 }
                 else
                 {
-                    var veriable = ValueToEdit.SecondaryTextData[(int)Position];
+                    var selectedTextData = ValueToEdit.SecondaryTextData[(int)Position];
                     ValueToEdit.SecondaryTextData.RemoveAt((int)Position);
-                    ValueToEdit.SecondaryTextData.Insert((int)value, veriable);
+                    ValueToEdit.SecondaryTextData.Insert((int)value, selectedTextData);
                 }
                 SetRestoreButtonEvent?.Invoke(this, HasChanges);
                 RaisePropertyChanged(nameof(ValueToEdit));

@@ -139,7 +139,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         }
                         else
                         {
-                            value.PrimaryTextData.ForEach(value => value.Font = f);
+                            value.PrimaryTextData.ForEach(textData => textData.Font = f);
                         }
                     }
                     else
@@ -150,7 +150,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                         }
                         else
                         {
-                            value.SecondaryTextData.ForEach(value => value.Font = f);
+                            value.SecondaryTextData.ForEach(textData => textData.Font = f);
                         }
                     }
 
@@ -175,11 +175,11 @@ namespace BusinessNameGenerator.Core.ViewModels
         {
             base.RestoreData();
 
-            var temp = Results.ToList();
+            var shownFonts = Results.ToList();
             // Reuses the existing preview objects and sets their flags. The collection is replaced
             // so the view re-binds.
             allFonts.ForEach(x => x.IsSelected = x.Font == font);
-            Results = new MvxObservableCollection<FontModel>(temp);
+            Results = new MvxObservableCollection<FontModel>(shownFonts);
 
 
             if (index != -1)
@@ -224,7 +224,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         public IMvxCommand ContinueCommand => _continueCommand ??= new MvxCommand(() =>
         {
-            var temp = Results.ToList();
+            var shownFonts = Results.ToList();
             // Every font is marked, not only those the search shows, so no other stays selected.
             allFonts.ForEach(x =>
             {
@@ -240,7 +240,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                 }
             });
 
-            Results = new MvxObservableCollection<FontModel>(temp);
+            Results = new MvxObservableCollection<FontModel>(shownFonts);
 
 
             if (index != -1)

@@ -46,14 +46,14 @@ namespace BusinessNameGenerator.Core.ViewModels
             {
                 // The first batch starts with the unchanged value so the original stays
                 // selectable; later batches only add new restylings.
-                var temp = Results != null ? new List<ResultModel>() : new List<ResultModel> { new ResultModel(value) };
+                var generatedResults = Results != null ? new List<ResultModel>() : new List<ResultModel> { new ResultModel(value) };
                 for (int i = 0; i < 20; i++)
                 {
                     // All twenty items in one batch are drawn independently, so the same font or
                     // colour pair can repeat.
                     var font = fonts[random.Next(0, fonts.Count)];
                     var colors = helperService.GetBackgroundAndTextColor();
-                    var settings = new ValueModel(colors.BackgroundColor);
+                    var restyledValue = new ValueModel(colors.BackgroundColor);
                     foreach (var textData in value.PrimaryTextData)
                     {
                         // Empty primary entries are dropped here, so a result can have fewer
@@ -75,7 +75,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                                     text = textData.Text.ToUpper();
                                     break;
                             }
-                            settings.PrimaryTextData.Add(new ValueDataModel(text, helperService.GetTextColor(colors.BackgroundColor), font));
+                            restyledValue.PrimaryTextData.Add(new ValueDataModel(text, helperService.GetTextColor(colors.BackgroundColor), font));
                         }
                     }
 
@@ -100,17 +100,17 @@ namespace BusinessNameGenerator.Core.ViewModels
                             // Primary and secondary text share one font and one text colour,
                             // derived from the background, so every result reads as a single
                             // style.
-                            settings.SecondaryTextData.Add(new ValueDataModel(text, helperService.GetTextColor(colors.BackgroundColor), font));
+                            restyledValue.SecondaryTextData.Add(new ValueDataModel(text, helperService.GetTextColor(colors.BackgroundColor), font));
                         }
                     }
 
-                    temp.Add(new ResultModel(messenger, canSwap: false, value: settings));
+                    generatedResults.Add(new ResultModel(messenger, canSwap: false, value: restyledValue));
                 }
 
                 // Results is replaced with a new collection rather than added to, so the property
                 // setter raises its change notification.
                 var results = Results != null ? Results.ToList() : new List<ResultModel>();
-                results.AddRange(temp);
+                results.AddRange(generatedResults);
 
                 Results = new MvxObservableCollection<ResultModel>(results);
             }

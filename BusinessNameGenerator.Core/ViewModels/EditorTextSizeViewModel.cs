@@ -34,8 +34,8 @@ namespace BusinessNameGenerator.Core.ViewModels
         public override void SpecificPrepare(string parameter)
         {
             // The parameter is a JSON object whose "Value" field holds the value to edit.
-            var message = JsonConvert.DeserializeObject<JObject>(parameter);
-            value = message["Value"].ToObject<ValueModel>();
+            var json = JsonConvert.DeserializeObject<JObject>(parameter);
+            value = json["Value"].ToObject<ValueModel>();
             // A JSON round trip gives a deep copy, so edits never touch "value", which stays the
             // baseline for Restore and HasChanges.
             ValueToEdit = JsonConvert.DeserializeObject<ValueModel>(JsonConvert.SerializeObject(value));

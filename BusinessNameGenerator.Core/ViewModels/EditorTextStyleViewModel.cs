@@ -43,16 +43,16 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         public override void SpecificPrepare(string parameter)
         {
-            var message = JsonConvert.DeserializeObject<JObject>(parameter);
-            value = message["Value"].ToObject<ValueModel>();
+            var json = JsonConvert.DeserializeObject<JObject>(parameter);
+            value = json["Value"].ToObject<ValueModel>();
             ValueToEdit = JsonConvert.DeserializeObject<ValueModel>(JsonConvert.SerializeObject(value));
             // "Index" is optional. "IsPrimaryValue" is read without a check, so callers must
             // always send it.
-            if (message.ContainsKey("Index"))
+            if (json.ContainsKey("Index"))
             {
-                index = message["Index"].ToObject<int>();
+                index = json["Index"].ToObject<int>();
             }
-            isPrimaryValue = message["IsPrimaryValue"].ToObject<bool>();
+            isPrimaryValue = json["IsPrimaryValue"].ToObject<bool>();
             if (index != -1)
             {
                 _isItalic = isPrimaryValue ? ValueToEdit.PrimaryTextData[index].IsItalic : ValueToEdit.SecondaryTextData[index].IsItalic;
