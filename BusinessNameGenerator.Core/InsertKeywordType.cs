@@ -1,7 +1,7 @@
 namespace BusinessNameGenerator.Core
 {
     /// <summary>
-    /// The values match the RadioModel values 0 and 1 in InputKeywordViewModel.
+    /// The values of the RadioModel options in KeywordGeneratorSettingsViewModel.InsertKeywordTypes.
     /// </summary>
     public enum InsertKeywordType
     {

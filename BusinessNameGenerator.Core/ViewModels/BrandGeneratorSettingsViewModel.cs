@@ -123,8 +123,7 @@ namespace BusinessNameGenerator.Core.ViewModels
                );
 
         /// <summary>
-        /// The numeric Values (0, 3, 1, 2) deliberately differ from list order, because
-        /// ContinueCommand casts them to Style; they must keep matching the Style enum numbering.
+        /// Each Value is the button's Style, which ContinueCommand casts it back to.
         /// Relational starts selected so that a style is always chosen. The list is built lazily,
         /// on first access.
         /// </summary>
@@ -132,10 +131,10 @@ namespace BusinessNameGenerator.Core.ViewModels
                                          ?? (_styleButtons
             = new List<KeywordButtonModel>
             {
-                new KeywordButtonModel (GetTranslation(LanguageKey.Relational),GetTranslation(LanguageKey.RelationalDescription),ButtonAction.StyleAuto,0,true),
-                new KeywordButtonModel (GetTranslation(LanguageKey.Evocative),GetTranslation(LanguageKey.EvocativeDescription),ButtonAction.StyleEvocative,3,false),
-                new KeywordButtonModel (GetTranslation(LanguageKey.Compound),GetTranslation(LanguageKey.CompoundDescription),ButtonAction.StyleCompoundWords,1,false),
-                new KeywordButtonModel (GetTranslation(LanguageKey.Brandable),GetTranslation(LanguageKey.BrandableDescription),ButtonAction.StyleBrandable,2,false)
+                new KeywordButtonModel (GetTranslation(LanguageKey.Relational),GetTranslation(LanguageKey.RelationalDescription),ButtonAction.StyleAuto,(int)Style.Auto,true),
+                new KeywordButtonModel (GetTranslation(LanguageKey.Evocative),GetTranslation(LanguageKey.EvocativeDescription),ButtonAction.StyleEvocative,(int)Style.Evocative,false),
+                new KeywordButtonModel (GetTranslation(LanguageKey.Compound),GetTranslation(LanguageKey.CompoundDescription),ButtonAction.StyleCompoundWords,(int)Style.CompoundWords,false),
+                new KeywordButtonModel (GetTranslation(LanguageKey.Brandable),GetTranslation(LanguageKey.BrandableDescription),ButtonAction.StyleBrandable,(int)Style.Brandable,false)
             });
 
 

@@ -81,7 +81,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
         public void UpdateColor(Color color)
         {
-            selectedColor = Color.FromArgb((int)color.R, (int)color.G, (int)color.B);
+            selectedColor = Color.FromArgb(color.R, color.G, color.B);
             switch (ColorSelection)
             {
                 case ColorSelection.Background:
@@ -93,7 +93,7 @@ namespace BusinessNameGenerator.Core.ViewModels
 
                     // Only R, G and B are carried over and alpha is always 255, so any
                     // transparency in the picked colour is dropped.
-                    ValueToEdit.BackgroundColor = Color.FromArgb((int) color.R, (int) color.G, (int) color.B);
+                    ValueToEdit.BackgroundColor = Color.FromArgb(color.R, color.G, color.B);
                     break;
 
                 case ColorSelection.Text:
@@ -101,11 +101,11 @@ namespace BusinessNameGenerator.Core.ViewModels
                     {
                         // Index is used unchecked here, so the default -1 would throw for text
                         // colour.
-                        ValueToEdit.PrimaryTextData[Index].Color = Color.FromArgb((int)color.R, (int)color.G, (int)color.B);
+                        ValueToEdit.PrimaryTextData[Index].Color = Color.FromArgb(color.R, color.G, color.B);
                     }
                     else
                     {
-                        ValueToEdit.SecondaryTextData[Index].Color = Color.FromArgb((int)color.R, (int)color.G, (int)color.B);
+                        ValueToEdit.SecondaryTextData[Index].Color = Color.FromArgb(color.R, color.G, color.B);
                     }
                     break;
 
@@ -114,24 +114,24 @@ namespace BusinessNameGenerator.Core.ViewModels
                     {
                         if (Index != -1)
                         {
-                            ValueToEdit.PrimaryTextData[Index].ShadowColor = Color.FromArgb((int)color.R, (int)color.G, (int)color.B);
+                            ValueToEdit.PrimaryTextData[Index].ShadowColor = Color.FromArgb(color.R, color.G, color.B);
                         }
                         else
                         {
                             // With no index, the shadow colour is applied to every text entry on
                             // that line.
-                            ValueToEdit.PrimaryTextData.ForEach(x => x.ShadowColor = Color.FromArgb((int)color.R, (int)color.G, (int)color.B));
+                            ValueToEdit.PrimaryTextData.ForEach(x => x.ShadowColor = Color.FromArgb(color.R, color.G, color.B));
                         }
                     }
                     else
                     {
                         if (Index != -1)
                         {
-                            ValueToEdit.SecondaryTextData[Index].ShadowColor = Color.FromArgb((int)color.R, (int)color.G, (int)color.B);
+                            ValueToEdit.SecondaryTextData[Index].ShadowColor = Color.FromArgb(color.R, color.G, color.B);
                         }
                         else
                         {
-                            ValueToEdit.SecondaryTextData.ForEach(x => x.ShadowColor = Color.FromArgb((int)color.R, (int)color.G, (int)color.B));
+                            ValueToEdit.SecondaryTextData.ForEach(x => x.ShadowColor = Color.FromArgb(color.R, color.G, color.B));
                         }
                     }
                     break;

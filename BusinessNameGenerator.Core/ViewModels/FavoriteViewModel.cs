@@ -43,13 +43,13 @@ public class FavoriteViewModel : BaseViewModel
     {
         _favoriteRepository = favoriteRepository;
 
-        // Values 0 to 3 match the order of the SortType cases; the option whose type equals the
-        // saved setting starts selected.
+        // Each option's value is its SortType; the option whose type equals the saved setting
+        // starts selected.
         defaultSortOptions = new List<RadioModel> {
-            new RadioModel(GetTranslation(Model.LanguageKey.SortAZ), 0, SettingsService.SelectedSortType == SortType.NameAsc),
-            new RadioModel(GetTranslation(Model.LanguageKey.SortZA), 1, SettingsService.SelectedSortType == SortType.NameDesc),
-            new RadioModel(GetTranslation(Model.LanguageKey.SortDateAsc), 2, SettingsService.SelectedSortType == SortType.DateAsc),
-            new RadioModel(GetTranslation(Model.LanguageKey.SortDateDesc), 3, SettingsService.SelectedSortType == SortType.DateDesc )
+            new RadioModel(GetTranslation(Model.LanguageKey.SortAZ), (int)SortType.NameAsc, SettingsService.SelectedSortType == SortType.NameAsc),
+            new RadioModel(GetTranslation(Model.LanguageKey.SortZA), (int)SortType.NameDesc, SettingsService.SelectedSortType == SortType.NameDesc),
+            new RadioModel(GetTranslation(Model.LanguageKey.SortDateAsc), (int)SortType.DateAsc, SettingsService.SelectedSortType == SortType.DateAsc),
+            new RadioModel(GetTranslation(Model.LanguageKey.SortDateDesc), (int)SortType.DateDesc, SettingsService.SelectedSortType == SortType.DateDesc )
         };
 
         sortOptions = defaultSortOptions;
@@ -169,7 +169,7 @@ public class FavoriteViewModel : BaseViewModel
 
     public void ShowSortOptions()
     {
-        void action()
+        void saveSortOption()
         {
             // Sorts the visible list rather than allFavorite, so an active search filter survives
             // a sort change.
@@ -177,13 +177,13 @@ public class FavoriteViewModel : BaseViewModel
             SortNames(Favorite.ToList());
         }
 
-        void action1()
+        void cancelSortOptions()
         {
             // Runs when the popup is dismissed and resets the working options to the defaults.
             sortOptions = defaultSortOptions;
-        };
+        }
 
-        popupService.ShowRadioGroupPopup(GetTranslation(Model.LanguageKey.SortNames), sortOptions, action, action1);
+        popupService.ShowRadioGroupPopup(GetTranslation(Model.LanguageKey.SortNames), sortOptions, saveSortOption, cancelSortOptions);
     }
 
     public void Search(string value)
@@ -236,9 +236,7 @@ public class FavoriteViewModel : BaseViewModel
         selectedModel = model;
         // When an ad is shown, navigation waits for ContinueCommand to be run after the ad;
         // otherwise it continues at once.
-        var showAd = TryShowAd();
-
-        if (showAd == false)
+        if (!TryShowAd())
         {
             ContinueCommand.Execute();
         }

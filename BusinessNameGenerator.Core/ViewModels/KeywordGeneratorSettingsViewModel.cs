@@ -189,8 +189,8 @@ namespace BusinessNameGenerator.Core.ViewModels
             {
                 return _insertKeywordTypes ?? (_insertKeywordTypes = new List<RadioModel>
                 {
-                    new RadioModel(GetTranslation(LanguageKey.Before), 0),
-                    new RadioModel(GetTranslation(LanguageKey.After), 1)
+                    new RadioModel(GetTranslation(LanguageKey.Before), (int)InsertKeywordType.Before),
+                    new RadioModel(GetTranslation(LanguageKey.After), (int)InsertKeywordType.After)
                 });
             }
         }
