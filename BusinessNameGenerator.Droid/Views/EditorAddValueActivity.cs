@@ -120,11 +120,11 @@ namespace BusinessNameGenerator.Droid.Views
         }
 
         /// <summary>
-        /// p1 is the slider value, passed on as the insertion position.
+        /// The slider value is passed on as the insertion position.
         /// </summary>
-        public void OnValueChange(Java.Lang.Object? p0, float p1, bool p2)
+        public void OnValueChange(Java.Lang.Object? slider, float value, bool fromUser)
         {
-            ViewModel.Position = p1;
+            ViewModel.Position = value;
         }
 
         public void OnCreateMenu(IMenu? menu, MenuInflater? inflater)

@@ -132,11 +132,11 @@ namespace BusinessNameGenerator.Droid.Views
         /// <summary>
         /// Only the direction slider changes Direction; values from any other slider are ignored.
         /// </summary>
-        public void OnValueChange(Java.Lang.Object? p0, float p1, bool p2)
+        public void OnValueChange(Java.Lang.Object? slider, float value, bool fromUser)
         {
-            if (((Slider)p0).Id == Resource.Id.colors_direction_slider)
+            if (((Slider)slider).Id == Resource.Id.colors_direction_slider)
             {
-                ViewModel.Direction = p1;
+                ViewModel.Direction = value;
             }
         }
 

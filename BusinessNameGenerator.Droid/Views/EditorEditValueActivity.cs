@@ -60,10 +60,10 @@ namespace BusinessNameGenerator.Droid.Views
 
             // Slider positions run from 0 to ValuesCount - 1, e.g. 4 values give positions 0 to 3;
             // with one value or none there is nothing to choose, so slider and label are hidden.
-            int maksNofVal = ViewModel.ValuesCount - 1;
-            if (maksNofVal > 0)
+            int maxPosition = ViewModel.ValuesCount - 1;
+            if (maxPosition > 0)
             {
-                positionSlider.ValueTo = maksNofVal;
+                positionSlider.ValueTo = maxPosition;
             }
             else
             {
@@ -114,11 +114,11 @@ namespace BusinessNameGenerator.Droid.Views
             return false;
         }
 
-        public void OnValueChange(Java.Lang.Object p0, float p1, bool p2)
+        public void OnValueChange(Java.Lang.Object slider, float value, bool fromUser)
         {
-            // p1 is the slider value; it is passed as a float, so any rounding to a whole position
+            // value is the slider value; it is passed as a float, so any rounding to a whole position
             // is left to the view model.
-            ViewModel.Position = p1;
+            ViewModel.Position = value;
         }
 
         public void OnCreateMenu(IMenu menu, MenuInflater inflater)

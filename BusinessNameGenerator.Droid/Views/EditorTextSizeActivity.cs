@@ -58,10 +58,10 @@ namespace BusinessNameGenerator.Droid.Views
 
             // Both size sliders take their range from the settings service, so slider values stay
             // within the allowed text sizes.
-            primaryFontSizeSlider.ValueFrom = (float)SettingsService.MinTextSize;
-            primaryFontSizeSlider.ValueTo = (float)SettingsService.MaxTextSize;
-            secondaryFontSizeSlider.ValueFrom = (float)SettingsService.MinTextSize;
-            secondaryFontSizeSlider.ValueTo = (float)SettingsService.MaxTextSize;
+            primaryFontSizeSlider.ValueFrom = SettingsService.MinTextSize;
+            primaryFontSizeSlider.ValueTo = SettingsService.MaxTextSize;
+            secondaryFontSizeSlider.ValueFrom = SettingsService.MinTextSize;
+            secondaryFontSizeSlider.ValueTo = SettingsService.MaxTextSize;
 
             // One listener is attached to all four sliders by reflection; if addOnChangeListener
             // is not found, none of them reports changes.
@@ -104,27 +104,27 @@ namespace BusinessNameGenerator.Droid.Views
             }
         }
 
-        public void OnValueChange(Java.Lang.Object p0, float p1, bool p2)
+        public void OnValueChange(Java.Lang.Object slider, float value, bool fromUser)
         {
             // Dispatch by slider id; any slider not matched here is treated as the alignment
             // slider.
-            if (((Slider)p0).Id == Resource.Id.primaryFontSizeSlider)
+            if (((Slider)slider).Id == Resource.Id.primaryFontSizeSlider)
             {
-                ViewModel.PrimaryFontSize = p1;
+                ViewModel.PrimaryFontSize = value;
             }
-            else if (((Slider)p0).Id == Resource.Id.secondaryFontSizeSlider)
+            else if (((Slider)slider).Id == Resource.Id.secondaryFontSizeSlider)
             {
-                ViewModel.SecondaryFontSize = p1;
+                ViewModel.SecondaryFontSize = value;
             }
-            else if (((Slider)p0).Id == Resource.Id.lineSpacingSlider)
+            else if (((Slider)slider).Id == Resource.Id.lineSpacingSlider)
             {
-                ViewModel.LineSpacing = p1;
+                ViewModel.LineSpacing = value;
             }
             else
             {
                 // Alignment arrives as the raw float slider value; its mapping is left to the view
                 // model.
-                ViewModel.TextAlignment = p1;
+                ViewModel.TextAlignment = value;
             }
         }
 

@@ -50,11 +50,11 @@ namespace BusinessNameGenerator.Droid.Views
             var methods = Java.Lang.Class.ForName("com.google.android.material.slider.BaseSlider").GetDeclaredMethods();
             // FirstOrDefault takes the first overload with this name; if none is found, the
             // variable is null and no slider gets a listener.
-            var setLabelFormatterMethod = methods.FirstOrDefault(x => x.Name == "addOnChangeListener");
-            setLabelFormatterMethod?.Invoke(fontWeightSlider, this);
-            setLabelFormatterMethod?.Invoke(shadowSizeSlider, this);
-            setLabelFormatterMethod?.Invoke(shadowXSlider, this);
-            setLabelFormatterMethod?.Invoke(shadowYSlider, this);
+            var addOnChangeListenerMethod = methods.FirstOrDefault(x => x.Name == "addOnChangeListener");
+            addOnChangeListenerMethod?.Invoke(fontWeightSlider, this);
+            addOnChangeListenerMethod?.Invoke(shadowSizeSlider, this);
+            addOnChangeListenerMethod?.Invoke(shadowXSlider, this);
+            addOnChangeListenerMethod?.Invoke(shadowYSlider, this);
             // Unsubscribed in OnDestroy so the view model does not keep this destroyed activity
             // alive.
             ViewModel.SetRestoreButtonEvent += SetRestoreButtonEvent_Handler;
@@ -91,24 +91,24 @@ namespace BusinessNameGenerator.Droid.Views
         /// One listener serves all four sliders; the slider id picks which view model property gets
         /// the new value. Ids not listed are ignored.
         /// </summary>
-        public void OnValueChange(Java.Lang.Object p0, float p1, bool fromUser)
+        public void OnValueChange(Java.Lang.Object slider, float value, bool fromUser)
         {
-            if (((Google.Android.Material.Slider.Slider)p0).Id == Resource.Id.sld_font_weight)
+            if (((Google.Android.Material.Slider.Slider)slider).Id == Resource.Id.sld_font_weight)
             {
                 // The font slider's value goes to FontIndex as a float, unrounded.
-                ViewModel.FontIndex = p1;
+                ViewModel.FontIndex = value;
             }
-            else if (((Google.Android.Material.Slider.Slider)p0).Id == Resource.Id.sld_shadow_size)
+            else if (((Google.Android.Material.Slider.Slider)slider).Id == Resource.Id.sld_shadow_size)
             {
-                ViewModel.ShadowSize = p1;
+                ViewModel.ShadowSize = value;
             }
-            else if (((Google.Android.Material.Slider.Slider)p0).Id == Resource.Id.sld_shadow_x)
+            else if (((Google.Android.Material.Slider.Slider)slider).Id == Resource.Id.sld_shadow_x)
             {
-                ViewModel.ShadowX = p1;
+                ViewModel.ShadowX = value;
             }
-            else if (((Google.Android.Material.Slider.Slider)p0).Id == Resource.Id.sld_shadow_y)
+            else if (((Google.Android.Material.Slider.Slider)slider).Id == Resource.Id.sld_shadow_y)
             {
-                ViewModel.ShadowY = p1;
+                ViewModel.ShadowY = value;
             }
         }
 

@@ -35,7 +35,7 @@ namespace BusinessNameGenerator.Droid.Views
             // whatever the result code.
             if (requestCode == 1155)
             {
-                Conitinue();
+                Continue();
             }
         }
 
@@ -45,7 +45,7 @@ namespace BusinessNameGenerator.Droid.Views
             SetContentView(Resource.Layout.activity_update);
             Cheeseknife.Bind(this);
 
-            // Both handlers are wired before the update check, since Conitinue hands these events
+            // Both handlers are wired before the update check, since Continue hands these events
             // to the app-open ad manager.
             OnAdLoadedEvent += OnAdLoadedEvent_Handler;
             OnAdFailedToLoadEvent += OnAdFailedToLoadEvent_Handler;
@@ -61,7 +61,7 @@ namespace BusinessNameGenerator.Droid.Views
             {
                 // As with a failed check, the app goes on.
                 Android.Util.Log.Error(TAG, ex.Message);
-                Conitinue();
+                Continue();
             }
         }
 
@@ -85,7 +85,7 @@ namespace BusinessNameGenerator.Droid.Views
                 }
                 else
                 {
-                    Conitinue();
+                    Continue();
                 }
             }
         }
@@ -93,13 +93,13 @@ namespace BusinessNameGenerator.Droid.Views
         /// <summary>
         /// A failed update check must not block startup, so the app goes on.
         /// </summary>
-        public void OnFailure(Java.Lang.Exception p0)
+        public void OnFailure(Java.Lang.Exception exception)
         {
-            Android.Util.Log.Error("UpdateActivity", p0.Message);
-            Conitinue();
+            Android.Util.Log.Error("UpdateActivity", exception.Message);
+            Continue();
         }
 
-        private void Conitinue()
+        private void Continue()
         {
             var fetchResult = MainApplication.AppOpenAdManager.FetchAdUpdateView(OnAdLoadedEvent, OnAdFailedToLoadEvent);
 

@@ -124,12 +124,12 @@ namespace BusinessNameGenerator.Tests
         {
             await StartOnMainScreen();
             await Open(ButtonAction.KeywordGenerator);
-            Assert.IsType<KeywrdGeneratorSettingsActivity>(Screen);
+            Assert.IsType<KeywordGeneratorSettingsActivity>(Screen);
             var settings = ViewModel<KeywordGeneratorSettingsViewModel>();
 
             await Tap(settings.ContinueCommand);
             Assert.Contains("[toast] " + Text(LanguageKey.PleaseEnterAKeywordToContinue), Output);
-            Assert.IsType<KeywrdGeneratorSettingsActivity>(Screen);
+            Assert.IsType<KeywordGeneratorSettingsActivity>(Screen);
 
             settings.Keyword = "zap";
             settings.SelectedCategory = settings.Categories.First(c => c.Filename == "Art");

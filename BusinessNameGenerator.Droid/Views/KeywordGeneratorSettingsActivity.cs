@@ -10,7 +10,7 @@ namespace BusinessNameGenerator.Droid.Views
     /// Portrait-only and SingleTop, like the other settings screens.
     /// </summary>
     [Activity(Theme = "@style/AppTheme", ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, LaunchMode = Android.Content.PM.LaunchMode.SingleTop)]
-    public class KeywrdGeneratorSettingsActivity : BaseActivity<KeywordGeneratorSettingsViewModel>
+    public class KeywordGeneratorSettingsActivity : BaseActivity<KeywordGeneratorSettingsViewModel>
     {
         protected override void OnCreate(Android.OS.Bundle? bundle)
         {
