@@ -78,7 +78,7 @@ namespace BusinessNameGenerator.Droid
                 return;
             }
 
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 drawable.SetColorFilter(new BlendModeColorFilter(color, BlendMode.SrcAtop));
             }

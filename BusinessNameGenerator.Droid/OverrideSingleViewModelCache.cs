@@ -22,8 +22,7 @@ namespace BusinessNameGenerator.Droid
 
             // A fresh key on each call means a bundle saved by an earlier Cache call no longer
             // matches.
-            var cacheKey = Guid.NewGuid();
-            _currentCacheKey = cacheKey.ToString();
+            _currentCacheKey = Guid.NewGuid().ToString();
             _viewModel = toCache;
 
             bundle.PutString(BundleCacheKey, _currentCacheKey);

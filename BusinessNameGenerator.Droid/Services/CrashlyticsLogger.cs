@@ -69,8 +69,7 @@ namespace BusinessNameGenerator.Droid.Services
                 return new Java.Lang.Throwable("Exception is null");
             }
 
-            var javaThrowable = new Java.Lang.Throwable(exception.Message ?? "No message");
-            return javaThrowable;
+            return new Java.Lang.Throwable(exception.Message ?? "No message");
         }
     }
 }

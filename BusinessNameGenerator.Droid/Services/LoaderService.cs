@@ -52,7 +52,7 @@ namespace BusinessNameGenerator.Droid.Services
 
                 // API 29 and later use BlendModeColorFilter; older versions fall back to the
                 // PorterDuff overload for the same primary-color tint.
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 29)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Q)
                 {
                     progressBar.IndeterminateDrawable.SetColorFilter(new Android.Graphics.BlendModeColorFilter(new Android.Graphics.Color(ContextCompat.GetColor(context, Resource.Color.colorPrimary)), Android.Graphics.BlendMode.SrcAtop));
                 }

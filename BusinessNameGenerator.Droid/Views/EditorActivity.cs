@@ -134,7 +134,7 @@ namespace BusinessNameGenerator.Droid.Views
                             StartActivityForResult(intent, STORAGE_REQUEST_CODE);
                         }, LanguageKey.Cancel, () => { }, true);
 
-                        return await Task.FromResult(status);
+                        return status;
                     }
                 }
             }
@@ -144,7 +144,7 @@ namespace BusinessNameGenerator.Droid.Views
                 ViewModel.ShowPopup(LanguageKey.permission_request, LanguageKey.storage_alert_sharing, LanguageKey.Ok, () => { }, isCancelable: true);
             }
 
-            return await Task.FromResult(status);
+            return status;
         }
 
         /// <summary>

@@ -19,10 +19,7 @@ namespace BusinessNameGenerator.Droid.Views
 
         public override View? OnCreateView(LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState)
         {
-            var view = base.OnCreateView(inflater, container, savedInstanceState);
-
-
-            return view;
+            return base.OnCreateView(inflater, container, savedInstanceState);
         }
 
         /// <summary>
