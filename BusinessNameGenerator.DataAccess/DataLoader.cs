@@ -13,17 +13,14 @@ namespace BusinessNameGenerator.DataAccess
         {
             try
             {
-                var data = string.Empty;
                 var assembly = typeof(DataLoader).GetTypeInfo().Assembly;
 
                 const string prefix = "BusinessNameGenerator.DataAccess.Json.";
 
                 using (StreamReader stream = new StreamReader(assembly.GetManifestResourceStream(prefix + name + ".json")))
                 {
-                    data = stream.ReadToEnd();
+                    return stream.ReadToEnd();
                 }
-
-                return data;
             }
             catch
             {
